@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DailyTaskMenuController : MonoBehaviour
+{
+    public void BackClick()
+    {
+        AudioManager.INSTANCE.Play("back");
+
+        Menu.SetTouchable(false);
+
+        Menu.targetMenu = 0;
+
+        Menu.INSTANCE.dailytaskMenu.Hide();
+    }
+}
