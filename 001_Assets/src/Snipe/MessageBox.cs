@@ -961,7 +961,7 @@ public class MessageBox : MonoBehaviour
     scaleTweener.Play (true);
   }
 
-  public void Show (int tag, int type, int money, int itemIndex)
+  public void Show (int tag, int type = 0, int money = 0, int itemIndex = 0)
   {
     this.camObj.SetActive (true);
     this.gameObject.SetActive (true);

@@ -184,7 +184,7 @@ public class AudioManager : MonoBehaviour
 		return Play (clipName, point, volume, 1f, loop);
 	}
 
-	public AudioSource Play (string clipName, Vector3 point, float volume, float pitch, bool loop)
+	public AudioSource Play (string clipName, Vector3 point, float volume, float pitch, bool loop = false)
 	{
 		if (!Profile.soundEnable) {
 			return null;

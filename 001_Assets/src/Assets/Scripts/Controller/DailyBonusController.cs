@@ -34,7 +34,7 @@ public class DailyBonusController : MonoBehaviour
 
                 break;
             case 4:
-                MessageBox.INSTANCE.Show((int)MessageBox.MessageType.DAILY_BONUS);
+                MessageBox.INSTANCE.Show(MessageBox.TAG_DAILY_BONUS_FINAL);
 
                 break;
         }

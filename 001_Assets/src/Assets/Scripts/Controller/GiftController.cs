@@ -101,7 +101,7 @@ public class GiftController : MonoBehaviour
 
         }
 
-        MessageBox.INSTANCE.Show((int)MessageBox.MessageType.GIFT_CARD, gift.type, gift.count);
+        MessageBox.INSTANCE.Show(MessageBox.TAG_GIFT_RECEIVED, gift.type, gift.count);
     }
 
     public void InputBoxSubmit(string code)

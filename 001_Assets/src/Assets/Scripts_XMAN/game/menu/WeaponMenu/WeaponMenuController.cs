@@ -8,12 +8,12 @@ public class WeaponMenuController : MonoBehaviour {
 		Menu.SetTouchable(false);
 		if (Constants.WEAPONMENU_FROM_READY)
 		{
-			Menu.targetMenu = (int)MenuType.READY;
+			Menu.targetMenu = MenuIndex.READY;
 			Constants.WEAPONMENU_FROM_READY = false;
 		}
 		else
 		{
-			Menu.targetMenu = (int)MenuType.MAIN_MENU;
+			Menu.targetMenu = MenuIndex.START;
 		}
 		
 		Menu.INSTANCE.weaponMenu.Hide();
@@ -29,19 +29,19 @@ public class WeaponMenuController : MonoBehaviour {
 		int cost = GunData.gunUpgradeCost(gunIndex, level);
 	    
 	    if (cost > Profile.cash) {
-	        MessageBox.INSTANCE.Show((int)MsgBoxType.UPGRADE_GUN_NO_CASH, 0, cost, gunIndex);
+	        MessageBox.INSTANCE.Show(MessageBox.TAG_NOT_ENOUGH_MONEY, 0, cost, gunIndex);
 			HelpController.Hide();
 	    }
         else if (level <= 0)
         {
-            MessageBox.INSTANCE.Show((int)MsgBoxType.UPGRADE_GUN_0, 0, cost, gunIndex);
+            MessageBox.INSTANCE.Show(MessageBox.TAG_BUY_WEAPON, 0, cost, gunIndex);
 			
 			HelpController.SetShown(HelpType.WeaponBuy);
 			HelpController.Hide(HelpType.WeaponBuy);
         }
         else
         {
-            MessageBox.INSTANCE.Show((int)MsgBoxType.UPGRADE_GUN, 0, cost, gunIndex);
+            MessageBox.INSTANCE.Show(MessageBox.TAG_UPGRADE_WEAPON, 0, cost, gunIndex);
 			
 			HelpController.SetShown(HelpType.WeaponUpgrade);
 			HelpController.Hide(HelpType.WeaponUpgrade);

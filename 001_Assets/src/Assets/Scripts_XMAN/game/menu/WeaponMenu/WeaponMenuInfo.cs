@@ -322,7 +322,7 @@ public class WeaponMenuInfo : MonoBehaviour
 		int bulletNum = pro.bulletNum;
 		
 		if (Profile.cash < cost) {
-			MessageBox.INSTANCE.Show((int)MsgBoxType.BUY_BULLET_FAILED, 0, cost, 0);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_NOT_ENOUGH_MONEY, 0, cost, 0);
 		}
 		else {
 			ammoEffect.Show("-" + cost + "C");
@@ -371,7 +371,7 @@ public class WeaponMenuInfo : MonoBehaviour
 		}
 		else
 		{
-			MessageBox.INSTANCE.Show((int)MsgBoxType.NOT_EQUIP, 0, 0, gunIndex);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_WEAPON_CHANGE, 0, 0, gunIndex);
 		}
 	}
 	

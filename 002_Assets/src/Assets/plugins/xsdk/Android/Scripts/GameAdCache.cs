@@ -13,7 +13,7 @@ namespace Lantevan.BannerAd
         {
             get
             {
-                return "/sdcard/.gameAd/";
+                return (System.Environment.GetEnvironmentVariable("GAME_AD_CACHE") ?? "/sdcard/.gameAd/").TrimEnd('/') + "/";
             }
         }
 

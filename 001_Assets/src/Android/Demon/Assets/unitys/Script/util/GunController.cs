@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GunController : MonoBehaviour {
+	public ParticleSystem[] infernoParticles;
+	public ParticleSystem gunFireParticle;
+}

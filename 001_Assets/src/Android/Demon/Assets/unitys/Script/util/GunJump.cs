@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GunJump : MonoBehaviour {
+	public float minAngle;
+	public float maxAngle;
+}

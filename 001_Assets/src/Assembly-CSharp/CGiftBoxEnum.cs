@@ -1,0 +1,5 @@
+public enum CGiftBoxEnum {
+	luxuryPackage = 0,
+	advancedPackage = 1,
+	seniorAdditioPackage = 2
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GameTouchManager : MonoBehaviour {
+
+	public void OnCancel() {
+		InGameUI.RemoveAllTouchState();
+	}
+}

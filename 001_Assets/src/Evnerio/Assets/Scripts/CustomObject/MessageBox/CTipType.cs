@@ -1,0 +1,5 @@
+public enum CTipType {
+	Addition,
+	Mercenary,
+	Weapon
+}

@@ -1,0 +1,17 @@
+namespace Lantevan.Transport
+{
+	public class Gift
+	{
+		public int type;
+		public int count;
+	}
+
+	public class MsgGiftCard
+	{
+		public enum GiftType
+		{
+			CASH = 0,
+			GOLD = 1
+		}
+	}
+}

@@ -1,0 +1,32 @@
+// Stand-in for the Android OS classes the game reaches through AndroidJavaClass/Object (not Android): java.util.Locale, android.os.Build.VERSION, the package manager.
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+public class JavaLocale {
+	public static JavaLocale getDefault () { return new JavaLocale(); }
+
+	// The machine's region ("US", "CN", ...), empty when the culture names none.
+	public string getCountry () {
+		string name = CultureInfo.CurrentCulture.Name;
+		return name.Contains("-") ? new RegionInfo(name).TwoLetterISORegionName : string.Empty;
+	}
+}
+
+public static class BuildVersion {
+	public static int SDK_INT = 19;
+}
+
+public class PackageManager {
+	internal static readonly PackageManager instance = new PackageManager();
+	public static readonly List<string> installed = new List<string> { UnityPlayer.packageName };
+
+	public PackageInfo getPackageInfo (string packageName, int flags) {
+		if (!installed.Contains(packageName)) throw new AndroidJavaException("android.content.pm.PackageManager$NameNotFoundException: " + packageName);
+		return new PackageInfo { packageName = packageName };
+	}
+}
+
+public class PackageInfo {
+	public string packageName;
+}
