@@ -13,6 +13,8 @@ public class UICamera : MonoBehaviour {
 
 	static bool Touchable (GameObject go) {
 		list.RemoveAll(c => c == null);
+		Collider collider = go != null ? go.GetComponent<Collider>() : null;
+		if (collider != null && !collider.enabled) return false;
 		return go != null && go.activeInHierarchy && list.Exists(c => c.enabled && c.gameObject.activeInHierarchy && (c.eventReceiverMask & (1 << go.layer)) != 0);
 	}
 
