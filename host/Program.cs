@@ -108,6 +108,7 @@ public static class Program {
 		if(path.Length > 0) {
 			GameObject go = Find(path);
 			if(go == null) return "! no object " + path + "\n";
+			if(!go.activeInHierarchy) return path + " (hidden)\n";
 			Print(sb, go.transform, path.Substring(0, path.Length - go.name.Length), 0);
 		} else {
 			foreach(GameObject root in Engine.Roots()) {
@@ -127,9 +128,11 @@ public static class Program {
 		UILabel label = t.GetComponent<UILabel>();
 		if(label != null) sb.Append(" text=\"").Append(label.text).Append('"');
 		UISprite sprite = t.GetComponent<UISprite>();
-		if(sprite != null) sb.Append(" sprite=").Append(sprite.spriteName);
+		if(sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(" sprite=").Append(sprite.spriteName);
 		UIWidget widget = t.GetComponent<UIWidget>();
 		if(widget != null && widget.alpha < 1f) sb.Append(" alpha=").Append(widget.alpha.ToString("0.##", CultureInfo.InvariantCulture));
+		UIPanel panel = t.GetComponent<UIPanel>();
+		if(panel != null && panel.alpha < 1f) sb.Append(" panelAlpha=").Append(panel.alpha.ToString("0.##", CultureInfo.InvariantCulture));
 		Vector3 p = t.localPosition;
 		if(p != Vector3.zero) sb.Append(string.Format(CultureInfo.InvariantCulture, " at ({0:0.#},{1:0.#})", p.x, p.y));
 		sb.Append('\n');

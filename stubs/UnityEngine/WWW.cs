@@ -60,7 +60,7 @@ namespace UnityEngine {
 				done = true;
 				return;
 			}
-			Task.Run(async () => {
+			pending = Task.Run(async () => {
 				try {
 					using (HttpResponseMessage r = await client.GetAsync(url)) {
 						data = await r.Content.ReadAsByteArrayAsync();
@@ -73,7 +73,10 @@ namespace UnityEngine {
 			});
 		}
 
-		public bool isDone { get { return done; } }
+		// a request in flight is awaited here (bounded by the client's time-out) so that runs repeat frame for frame
+		Task pending;
+
+		public bool isDone { get { if (pending != null) pending.Wait(); return done; } }
 
 		public string error { get { return done ? err : null; } }
 

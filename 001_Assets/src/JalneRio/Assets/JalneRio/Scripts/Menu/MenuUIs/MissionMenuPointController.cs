@@ -35,7 +35,7 @@ public class MissionMenuPointController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		
+		ApplyRotate();
 	}
 	
 	

@@ -1,0 +1,54 @@
+using System;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Job 5: gift codes through the input box and Lantevan.Transport to the game server stand-in.
+public class GiftTests : IDisposable {
+	readonly GameServer server = new GameServer();
+
+	public GiftTests() {
+		TestGame.Reset();
+		TestGame.Returning(1000, 5);
+		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + server.Start(0));
+		TestGame.StartMenu();
+		TestGame.Do("click Menu/FirstpageMenu/Shop", "wait 2", "click Menu/ShopMenu/Gift");
+		Assert.True(TestGame.Logged("input: input box open for GiftController"));
+	}
+
+	public void Dispose() {
+		server.Stop();
+		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+	}
+
+	static void Answer(string code, Func<bool> done) {
+		TestGame.Do("type " + code);
+		for(int i = 0; i < 1000 && !done(); i++) {
+			Engine.Step();
+			Thread.Sleep(5);
+		}
+		Assert.True(done());
+		TestGame.Do("wait 1");
+	}
+
+	[Fact]
+	public void KnownCodeGivesItsCashAndTheGiftBox() {
+		Answer("WELCOME", () => Profile.cash != 1000);
+		Assert.Equal(6000, Profile.cash);
+		Assert.Equal(6000, PlayerPrefs.GetInt("cash"));
+		Assert.Equal("5000 C", MessageBox.INSTANCE.moneyLabel.text);
+		Assert.Equal("收到礼品包", MessageBox.INSTANCE.titleLabel.text);
+		TestGame.NoExceptions();
+	}
+
+	[Fact]
+	public void GoldCodeGivesGoldAndUnknownCodeOnlyToasts() {
+		Answer("SodGold", () => Profile.gold != 5);
+		Assert.Equal(25, Profile.gold);
+		Assert.Equal("20 G", MessageBox.INSTANCE.moneyLabel.text);
+		TestGame.Do("click Menu/ShopMenu/Gift");
+		Answer("nosuch", () => TestGame.Logged("toast: can't get gift card from server"));
+		Assert.Equal(25, Profile.gold);
+		Assert.Equal(1000, Profile.cash);
+	}
+}
