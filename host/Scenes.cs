@@ -203,6 +203,7 @@ public static class Scenes {
 		if (AudioManager.INSTANCE == null) {
 			AudioManager audio = New<AudioManager>(Root("AudioManager"), null);
 			audio.audioMgr = audio.gameObject.AddComponent<AudioSource>();
+			audio.audioMgr.loop = true;
 		}
 		if (!inGame && GiftController.INSTANCE == null) New<GiftController>(Root("GiftController"), null);
 		New<CPaymentUtil>(Root("CNPay"), null);

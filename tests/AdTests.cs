@@ -11,6 +11,7 @@ public class AdTests : IDisposable {
 	const string Zombie = "com.lantevan.zombiecity", Tower = "com.lantevan.towerdefense", Sniper = "com.lantevan.sniperking";
 	GameServer server;
 	readonly string cache = Path.Combine(Path.GetTempPath(), "adcache-" + Guid.NewGuid().ToString("N"));
+	readonly string oldCache = Environment.GetEnvironmentVariable("GAME_AD_CACHE");
 
 	public AdTests() {
 		TestGame.Reset();
@@ -27,6 +28,7 @@ public class AdTests : IDisposable {
 		if(server != null) server.Stop();
 		Environment.SetEnvironmentVariable("GAME_SERVER", null);
 		PackageManager.installed.RemoveAll(p => p != UnityPlayer.packageName);
+		Environment.SetEnvironmentVariable("GAME_AD_CACHE", oldCache);
 		Directory.Delete(cache, true);
 	}
 

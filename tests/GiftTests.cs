@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -6,12 +7,18 @@ using Xunit;
 // Job 5: gift codes through the input box and Lantevan.Transport to the game server stand-in.
 public class GiftTests : IDisposable {
 	readonly GameServer server = new GameServer();
+	readonly string oldCache = Environment.GetEnvironmentVariable("GAME_AD_CACHE");
+	readonly string cache = Path.Combine(Path.GetTempPath(), "giftcache-" + Guid.NewGuid().ToString("N"));
 
 	public GiftTests() {
 		TestGame.Reset();
-		TestGame.Returning(1000, 5);
+		Environment.SetEnvironmentVariable("GAME_AD_CACHE", cache);
+		Lantevan.BannerAd.GameAdCache.EnsureFolder();
 		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + server.Start(0));
-		TestGame.StartMenu();
+	}
+
+	static void OpenShop() {
+		Visit.Start(1000, 5);
 		TestGame.Do("click Menu/FirstpageMenu/Shop", "wait 2", "click Menu/ShopMenu/Gift");
 		Assert.True(TestGame.Logged("input: input box open for GiftController"));
 	}
@@ -19,6 +26,8 @@ public class GiftTests : IDisposable {
 	public void Dispose() {
 		server.Stop();
 		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		Environment.SetEnvironmentVariable("GAME_AD_CACHE", oldCache);
+		Directory.Delete(cache, true);
 	}
 
 	static void Answer(string code, Func<bool> done) {
@@ -33,19 +42,22 @@ public class GiftTests : IDisposable {
 
 	[Fact]
 	public void KnownCodeGivesItsCashAndTheGiftBox() {
+		OpenShop();
 		Answer("WELCOME", () => Profile.cash != 1000);
 		Assert.Equal(6000, Profile.cash);
 		Assert.Equal(6000, PlayerPrefs.GetInt("cash"));
-		Assert.Equal("5000 C", MessageBox.INSTANCE.moneyLabel.text);
-		Assert.Equal("收到礼品包", MessageBox.INSTANCE.titleLabel.text);
+		Assert.Equal("5000 C", Visit.Money);
+		Assert.Equal("收到礼品包", Visit.Title);
 		TestGame.NoExceptions();
 	}
 
 	[Fact]
 	public void GoldCodeGivesGoldAndUnknownCodeOnlyToasts() {
+		OpenShop();
 		Answer("SodGold", () => Profile.gold != 5);
 		Assert.Equal(25, Profile.gold);
-		Assert.Equal("20 G", MessageBox.INSTANCE.moneyLabel.text);
+		Assert.Equal("20 G", Visit.Money);
+		Visit.Ok();
 		TestGame.Do("click Menu/ShopMenu/Gift");
 		Answer("nosuch", () => TestGame.Logged("toast: can't get gift card from server"));
 		Assert.Equal(25, Profile.gold);

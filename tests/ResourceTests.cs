@@ -24,40 +24,23 @@ public class ResourceTests {
 	}
 
 	[Fact]
-	public void StageBundlesLoadFromJarUrlsAndRelease() {
+	public void BundlesLoadFromJarUrlsAndReleaseByReferenceCount() {
 		CBundleResourcesManager m = Fresh();
-		BundleItem husk = m.loadEnemyResources(EnemyType.Husk2);
-		m.AddTask(m.loadSpaceRoad);
-		m.StartLoad();
-		Assert.False(m.IsLoaded());
-		Engine.Step();
-		Assert.True(m.IsLoaded());
-		Assert.StartsWith("jar:file://", husk.path);
-		Assert.Equal(new[] { "husk2_0", "husk2_1", "space_road0", "space_road1" }, m.allLoadedObject.Keys.OrderBy(k => k));
-		Texture2D t = m.GetValue<Texture2D>("space_road1");
-		Assert.Equal("space_road1", t.name);
-		Assert.Same(m.loadSpaceRoad, m.stringBundles["space_road1"]);
-		m.StartRelease();
-		Assert.Empty(m.allLoadedObject);
-		Assert.Empty(m.stringBundles);
-		Assert.Empty(m.loadedList);
-		Engine.Step();
-		Assert.True(t == null);
-		TestGame.NoExceptions();
-	}
-
-	[Fact]
-	public void ReferenceCountsDecideWhatReleaseKeeps() {
-		CBundleResourcesManager m = Fresh();
-		BundleItem a = m.AddTask(m.loadHusk1), b = m.AddTask(m.loadLocust);
+		BundleItem a = m.loadEnemyResources(EnemyType.Husk1), b = m.AddTask(m.loadSpaceRoad);
 		m.AddTask(a);
 		Assert.Equal(1, a.semaphore);
 		m.StartLoad();
 		m.AddTask(m.loadBurster);
 		m.StartLoad();
 		Assert.True(TestGame.Logged("Error: All ready loaded"));
+		Assert.False(m.IsLoaded());
 		Engine.Step();
-		Assert.False(m.allLoadedObject.ContainsKey("burster_0"));
+		Assert.True(m.IsLoaded());
+		Assert.StartsWith("jar:file://", b.path);
+		Assert.Equal(new[] { "husk1_0", "space_road0", "space_road1" }, m.allLoadedObject.Keys.OrderBy(k => k));
+		Texture2D t = m.GetValue<Texture2D>("space_road1");
+		Assert.Equal("space_road1", t.name);
+		Assert.Same(b, m.stringBundles["space_road1"]);
 		Load(m);
 		Assert.True(m.allLoadedObject["burster_1"] != null);
 		m.AddTask(a);
@@ -65,12 +48,17 @@ public class ResourceTests {
 		Assert.Equal(2, a.semaphore);
 		m.StartReleaseExcept(new List<BundleItem> { a });
 		Assert.Equal(new[] { "husk1_0" }, m.allLoadedObject.Keys);
+		Assert.Equal(new[] { "husk1_0" }, m.stringBundles.Keys);
+		Engine.Step();
+		Assert.True(t == null);
 		m.StartRelease(new List<BundleItem> { a, b });
 		Assert.Equal(1, a.semaphore);
 		Assert.Same(a, m.loadedList.Single());
+		m.AddTask(a);
 		m.DoReleaseAll();
 		Assert.Empty(m.loadedList);
 		Assert.Empty(m.allLoadedObject);
+		TestGame.NoExceptions();
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +19,17 @@ public static class TestGame {
 		Environment.SetEnvironmentVariable("UNITY_PREFS_FILE", prefsFile);
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "Data"));
 		PlayerPrefs.Reload();
+		NewRun();
+	}
+
+	// What a new process starts with: the game's static state back to its first values, the profile from the prefs file.
+	public static void NewRun() {
+		Menu.ResetState();
+		Constants.FIRSTPURCHASE_SHOWN = false;
+		Constants.WEAPONMENU_FROM_READY = false;
+		Constants.MERCENARY_CHECKED_INDEX = 0;
+		Constants.isNewDay = false;
+		typeof(CPaymentUtil).GetField("lastPayTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -5f);
 		Profile.Load();
 		StageDataManager.Load();
 	}
@@ -51,6 +63,10 @@ public static class TestGame {
 		GameObject go = Program.Find(path);
 		Assert.True(go != null, "no object " + path);
 		return go;
+	}
+
+	public static bool Shown(string path) {
+		return Find(path).activeInHierarchy;
 	}
 
 	public static string Label(string path) {

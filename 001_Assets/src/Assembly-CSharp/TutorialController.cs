@@ -30,5 +30,6 @@ public class TutorialController : MonoBehaviour {
 		Menu.SetTutorialTouchable(false);
 		items[Profile.turorialIndex].Show(true);
 		Profile.turorialIndex++;
+		Profile.UpdateTutorial();
 	}
 }
