@@ -10,7 +10,8 @@ using Xunit;
 public class AdTests : IDisposable {
 	const string Zombie = "com.lantevan.zombiecity", Tower = "com.lantevan.towerdefense", Sniper = "com.lantevan.sniperking";
 	GameServer server;
-	readonly string cache = Path.Combine(Path.GetTempPath(), "adcache-" + Guid.NewGuid().ToString("N"));
+	static readonly string dir = Path.Combine(Path.GetTempPath(), "adtest-" + Guid.NewGuid().ToString("N"));
+	readonly string cache = Path.Combine(dir, "cache");
 	readonly string oldCache = Environment.GetEnvironmentVariable("GAME_AD_CACHE");
 
 	public AdTests() {
@@ -29,7 +30,7 @@ public class AdTests : IDisposable {
 		Environment.SetEnvironmentVariable("GAME_SERVER", null);
 		PackageManager.installed.RemoveAll(p => p != UnityPlayer.packageName);
 		Environment.SetEnvironmentVariable("GAME_AD_CACHE", oldCache);
-		Directory.Delete(cache, true);
+		Directory.Delete(dir, true);
 	}
 
 	static void RunUntil(Func<bool> done) {
@@ -97,7 +98,7 @@ public class AdTests : IDisposable {
 
 	[Fact]
 	public void NamesEscapingTheCacheAreRejected() {
-		string data = Path.Combine(cache, "server");
+		string data = Path.Combine(dir, "server");
 		Directory.CreateDirectory(data);
 		File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "images.txt"), Path.Combine(data, "images.txt"));
 		File.WriteAllText(Path.Combine(data, "ads.json"), "[{\"packageName\":\"../escape\",\"marketLink\":\"m\",\"httpLink\":\"h\","
@@ -108,7 +109,7 @@ public class AdTests : IDisposable {
 		LoadAds();
 		Assert.Contains("log: Error: Invalid feature ad package name: ../escape", Engine.log);
 		Assert.Contains("log: Error: Invalid icon file name: ..", Engine.log);
-		Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "escape_LANDSCAPE.jpg")));
+		Assert.False(File.Exists(Path.Combine(dir, "escape_LANDSCAPE.jpg")));
 		Assert.NotEqual("../escape", FTBannerAdSource.featureAd?.packageName);
 		Assert.Equal(icons, FTBannerAdSource.icons.Count);
 	}

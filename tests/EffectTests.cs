@@ -5,11 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Job 20: visual effects and small widgets, as the running menu and game scenes compute them.
-public class EffectTests : IDisposable {
-	public void Dispose() {
-		InGameTests.Clean();
-	}
-
+public class EffectTests {
 	static Transform T(string path) {
 		return TestGame.Find(path).transform;
 	}
@@ -22,7 +18,6 @@ public class EffectTests : IDisposable {
 	public void EffectsAndWidgetsInTheMenuAndGameScenes() {
 		TestGame.Reset();
 		TestGame.Returning(5000, 50);
-		InGameTests.Clean();
 		Profile.isArmorLocked = false;
 		Profile.UpdateArmor();
 		PlayerPrefs.SetInt("todayEnemyKill", 9999);

@@ -6,38 +6,19 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 15 (in-game buying) and 16 (in-game panels and effects) and the in-game rules they rest on.
-public class InGameTests : IDisposable {
+public class InGameTests {
 	const string UI = "InGameRoot/InGameUI/", Item = UI + "BuyPanel/Items/", Box = "MessageBox/Box/",
 		End = "InGameRoot/EndMessageBox/Box/", Talk = "InGameRoot/CommonPanel/";
-
-	// state that outlives scenes, cleared before and after: billing ignores a request within 0.5 s of the last (the engine
-	// clock restarts per test); the bundle manager starts with nothing loaded, as a fresh game does; the menu to show
-	public static void Clean() {
-		typeof(CPaymentUtil).GetField("lastPayTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -5f);
-		CBundleResourcesManager.INSTANCE.StartLoad();
-		Engine.Step();
-		CBundleResourcesManager.INSTANCE.DoReleaseAll();
-		Menu.ResetState();
-	}
-
-	public void Dispose() {
-		Clean();
-	}
 
 	// the game scene as a player reaches it: a mission, Accept, Play
 	static void Play(int gold) {
 		TestGame.Reset();
 		TestGame.Returning(1000, gold);
-		Clean();
 		TestGame.StartMenu();
 		TestGame.Do("click Menu/MissionMenu/Points/Point0", "wait 1", "click Menu/FirstpageMenu/Accept", "wait 1",
 			"click Menu/ReadyMenu/Play", "wait 2");
 		Assert.Equal(InGameState.Game, InGameRoot.state);
 		Engine.log.Clear();
-	}
-
-	static bool Shown(string path) {
-		return TestGame.Find(path).activeInHierarchy;
 	}
 
 	[Fact]
@@ -71,13 +52,12 @@ public class InGameTests : IDisposable {
 		Assert.Equal("复活", TestGame.Label(Box + "TitleLabel"));
 		Assert.Equal(0f, Time.timeScale);
 		TestGame.Do("click " + Box + "CloseBtn", "wait 1");
-		Assert.True(Shown(UI + "SuccessFail/FailObj"));
+		Assert.True(TestGame.Shown(UI + "SuccessFail/FailObj"));
 		TestGame.Do("click " + UI + "SuccessFail/FailObj/Revive", "wait 1");
 		Assert.True(TestGame.Logged("ft_sod_revive"));
-		Assert.True(Shown(UI + "SuccessFail/FailObj"));
+		Assert.True(TestGame.Shown(UI + "SuccessFail/FailObj"));
 		Assert.Equal(InGameState.Processing, InGameRoot.state);
 		Assert.Equal(0, InGameRoot.instance.inGameUI.successFail.reviveCount);
-
 		TestGame.NoExceptions();
 	}
 
@@ -89,37 +69,37 @@ public class InGameTests : IDisposable {
 		Assert.Equal(1000 + 50 + 100 + 200, Profile.cash);
 		Assert.Equal("+200C", TestGame.Label("InGameRoot/ComboEffect/Reward3"));
 		TestGame.Do("send InGameRoot ComboEnd", "wait 2");
-		Assert.False(Shown("InGameRoot/ComboEffect/Bg"));
+		Assert.False(TestGame.Shown("InGameRoot/ComboEffect/Bg"));
 		Assert.Equal(0, RuntimeProfile.comboNum);
 
 		TestGame.Do("send InGameRoot Talk Hello there soldier", "wait 0.3");
 		Assert.Equal("Hello ther", TestGame.Label(Talk + "Label"));
-		Assert.True(Shown(Talk + "MapBg"));
+		Assert.True(TestGame.Shown(Talk + "MapBg"));
 		TestGame.Do("click " + Talk + "Next");
 		Assert.Equal("Hello there soldier", TestGame.Label(Talk + "Label"));
 		TestGame.Do("click " + Talk + "Next", "wait 1");
-		Assert.False(Shown("InGameRoot/CommonPanel"));
+		Assert.False(TestGame.Shown("InGameRoot/CommonPanel"));
 		TestGame.Do("send InGameRoot Talk Bye", "click " + Talk + "Skip", "wait 1");
-		Assert.False(Shown("InGameRoot/CommonPanel"));
+		Assert.False(TestGame.Shown("InGameRoot/CommonPanel"));
 		Assert.Equal(2, Engine.log.Count(l => l == "log: talk end"));
 
 		TestGame.Do("send InGameRoot StartAlert", "wait 2");
-		Assert.True(Shown("InGameRoot/GameStartAlert/1"));
+		Assert.True(TestGame.Shown("InGameRoot/GameStartAlert/1"));
 		Assert.False(TestGame.Logged("start alert end"));
 		TestGame.Do("wait 1");
 		Assert.True(TestGame.Logged("start alert end"));
 
-		// level-up boxes: extra addition, armor (Cancel confirms too and goes to the first page)
+		// level-up boxes: extra addition, armor (Cancel grants it too)
 		TestGame.Do("send InGameRoot LevelUp 1", "wait 1");
 		Assert.Equal("C 1000", TestGame.Label(End + "RewardOffset/CashLabel"));
 		Assert.Equal("G 5", TestGame.Label(End + "RewardOffset/GoldLabel"));
 		Assert.Equal("readymenu_icon_dmg", TestGame.Find(End + "ExtraObj/ExtraSprite0").GetComponent<UISprite>().spriteName);
 		TestGame.Do("click " + End + "OkBtn", "wait 1");
-		Assert.False(Shown("InGameRoot/EndMessageBox/Box"));
+		Assert.False(TestGame.Shown("InGameRoot/EndMessageBox/Box"));
 		Assert.Equal(3, Profile.additional_count[3]);
 		Assert.False(Profile.additional_locked[3]);
 		TestGame.Do("send InGameRoot LevelUp 2", "wait 1");
-		Assert.True(Shown(End + "ArmorObj"));
+		Assert.True(TestGame.Shown(End + "ArmorObj"));
 		TestGame.Do("click " + End + "CloseBtn", "wait 1");
 		Assert.False(Profile.isArmorLocked);
 		Assert.Equal(3350, Profile.cash);
@@ -134,7 +114,7 @@ public class InGameTests : IDisposable {
 		Assert.Equal("退出任务", TestGame.Label(Box + "TitleLabel"));
 		TestGame.Do("click " + Box + "OkBtn", "wait 2");
 		Assert.Equal(MenuIndex.PRIMITIVE_WEAPON, Menu.nowMenu);
-		Assert.True(Shown("Menu/WeaponMenu"));
+		Assert.True(TestGame.Shown("Menu/WeaponMenu"));
 		Assert.Equal(1, Constants.WEAPONMENU_SELECTED[0]);
 		Assert.Equal(1f, Time.timeScale);
 		TestGame.NoExceptions();
@@ -147,12 +127,12 @@ public class InGameTests : IDisposable {
 		Assert.Equal(InGameState.Pause, InGameRoot.state);
 		Assert.Equal(0f, Time.timeScale);
 		TestGame.Do("click " + Item + "GRENADE_1", "wait 1");
-		Assert.False(Shown("MessageBox/Box"));
+		Assert.False(TestGame.Shown("MessageBox/Box"));
 		// Resume is ignored while the exit dialog is open; Cancel closes it
 		TestGame.Do("click " + UI + "PauseMenu/Exit", "wait 1", "click " + UI + "PauseMenu/Resume");
-		Assert.True(Shown(UI + "PauseMenu"));
+		Assert.True(TestGame.Shown(UI + "PauseMenu"));
 		TestGame.Do("click " + Box + "CloseBtn", "wait 1", "click " + UI + "PauseMenu/Resume", "wait 1");
-		Assert.False(Shown(UI + "PauseMenu"));
+		Assert.False(TestGame.Shown(UI + "PauseMenu"));
 		Assert.Equal(InGameState.BuyGrenadeBlood, InGameRoot.state);
 		Assert.Equal(1f, Time.timeScale);
 		TestGame.Do("click " + Item + "GRENADE_1", "wait 1", "click " + Box + "OkBtn", "wait 1");
@@ -190,11 +170,11 @@ public class InGameTests : IDisposable {
 		TestGame.Do("click " + UI + "BuyPanel/Close", "wait 1", "send InGameRoot Fail", "wait 1");
 		Assert.Equal("[ff4444]20 [abe3ff]G", TestGame.Label(Box + "MoneyLabel"));
 		TestGame.Do("click " + Box + "OkBtn", "wait 1");
-		Assert.True(Shown(UI + "SuccessFail/FailObj"));
+		Assert.True(TestGame.Shown(UI + "SuccessFail/FailObj"));
 		Assert.Equal(InGameState.Processing, InGameRoot.state);
 		TestGame.Do("click " + UI + "SuccessFail/FailObj/Quit", "wait 2");
 		Assert.True(TestGame.Logged("scene: _menu"));
-		Assert.True(Shown("Menu/FirstpageMenu"));
+		Assert.True(TestGame.Shown("Menu/FirstpageMenu"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(CBundleResourcesManager.INSTANCE.allLoadedObject);
 	}

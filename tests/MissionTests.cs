@@ -19,7 +19,6 @@ public class MissionTests {
 	public void GlobeShowsStagesSpinsSelectsAndAccepts() {
 		TestGame.Reset();
 		TestGame.Returning();
-		Menu.ResetState();
 		StageDataManager.GetStageData(3).timeLimit = 10;
 		TestGame.StartMenu();
 		// stages.txt holds points 0 1 3 4 5 7 8

@@ -30,6 +30,7 @@ public static class TestGame {
 		Constants.MERCENARY_CHECKED_INDEX = 0;
 		Constants.isNewDay = false;
 		typeof(CPaymentUtil).GetField("lastPayTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -5f);
+		typeof(CBundleResourcesManager).GetField("_INSTANT", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Profile.Load();
 		StageDataManager.Load();
 	}
@@ -45,7 +46,9 @@ public static class TestGame {
 		Profile.Load();
 	}
 
+	// The game's start: the profile is read from the prefs file as the first use in a new process reads it.
 	public static void StartMenu() {
+		Profile.Load();
 		Scenes.Register();
 		Application.LoadLevel(Scenes.MENU);
 		Engine.Step();

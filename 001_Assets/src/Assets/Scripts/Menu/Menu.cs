@@ -31,7 +31,6 @@ public class Menu : MonoBehaviour {
 	private AbsMenu[] menus;
 	
 	void Awake() {
-		Profile.Load();
 		INSTANCE = this;
 		menus = new AbsMenu[] {firstpageMenu, readyMenu, shopMenu, mercenaryMenu, weaponMenu, moreMenu, dailytaskMenu};
 		for(int i=0; i<menus.Length; i++) {
