@@ -12,7 +12,6 @@ public class AdTests : IDisposable {
 	GameServer server;
 	static readonly string dir = Path.Combine(Path.GetTempPath(), "adtest-" + Guid.NewGuid().ToString("N"));
 	readonly string cache = Path.Combine(dir, "cache");
-	readonly string oldCache = Environment.GetEnvironmentVariable("GAME_AD_CACHE");
 
 	public AdTests() {
 		TestGame.Reset();
@@ -27,9 +26,7 @@ public class AdTests : IDisposable {
 
 	public void Dispose() {
 		if(server != null) server.Stop();
-		Environment.SetEnvironmentVariable("GAME_SERVER", null);
 		PackageManager.installed.RemoveAll(p => p != UnityPlayer.packageName);
-		Environment.SetEnvironmentVariable("GAME_AD_CACHE", oldCache);
 		Directory.Delete(dir, true);
 	}
 

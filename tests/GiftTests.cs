@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -7,27 +6,16 @@ using Xunit;
 // Job 5: gift codes through the input box and Lantevan.Transport to the game server stand-in.
 public class GiftTests : IDisposable {
 	readonly GameServer server = new GameServer();
-	readonly string oldCache = Environment.GetEnvironmentVariable("GAME_AD_CACHE");
-	readonly string cache = Path.Combine(Path.GetTempPath(), "giftcache-" + Guid.NewGuid().ToString("N"));
 
-	public GiftTests() {
-		TestGame.Reset();
-		Environment.SetEnvironmentVariable("GAME_AD_CACHE", cache);
-		Lantevan.BannerAd.GameAdCache.EnsureFolder();
-		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + server.Start(0));
-	}
-
-	static void OpenShop() {
+	void OpenShop() {
 		Visit.Start(1000, 5);
+		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + server.Start(0));
 		TestGame.Do("click Menu/FirstpageMenu/Shop", "wait 2", "click Menu/ShopMenu/Gift");
 		Assert.True(TestGame.Logged("input: input box open for GiftController"));
 	}
 
 	public void Dispose() {
 		server.Stop();
-		Environment.SetEnvironmentVariable("GAME_SERVER", null);
-		Environment.SetEnvironmentVariable("GAME_AD_CACHE", oldCache);
-		Directory.Delete(cache, true);
 	}
 
 	static void Answer(string code, Func<bool> done) {

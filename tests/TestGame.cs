@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Lantevan.BannerAd;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,11 @@ public static class TestGame {
 		Environment.SetEnvironmentVariable("UNITY_PREFS_FILE", prefsFile);
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "Data"));
 		PlayerPrefs.Reload();
+		string adCache = Path.Combine(Path.GetTempPath(), "adcache-" + Environment.ProcessId);
+		if(Directory.Exists(adCache)) Directory.Delete(adCache, true);
+		Environment.SetEnvironmentVariable("GAME_AD_CACHE", adCache);
+		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		GameAdCache.EnsureFolder();
 		NewRun();
 	}
 
@@ -30,6 +36,7 @@ public static class TestGame {
 		Constants.MERCENARY_CHECKED_INDEX = 0;
 		Constants.isNewDay = false;
 		typeof(CPaymentUtil).GetField("lastPayTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -5f);
+		typeof(FTBannerAdSource).GetField("_featureAdSrc", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(CBundleResourcesManager).GetField("_INSTANT", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Profile.Load();
 		StageDataManager.Load();
