@@ -91,13 +91,10 @@ public static class Program {
 	}
 
 	public static GameObject Find(string path) {
-		string[] parts = path.Split('/');
+		string[] parts = path.Split(new char[] {'/'}, 2);
 		foreach(GameObject root in Engine.Roots()) {
 			if(root.name != parts[0]) continue;
-			Transform t = root.transform;
-			for(int i = 1; i < parts.Length && t != null; i++) {
-				t = t.Find(parts[i]);
-			}
+			Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
 			if(t != null) return t.gameObject;
 		}
 		return null;
@@ -109,10 +106,10 @@ public static class Program {
 			GameObject go = Find(path);
 			if(go == null) return "! no object " + path + "\n";
 			if(!go.activeInHierarchy) return path + " (hidden)\n";
-			Print(sb, go.transform, path.Substring(0, path.Length - go.name.Length), 0);
+			Print(sb, go.transform, path.Substring(0, path.Length - go.name.Length));
 		} else {
 			foreach(GameObject root in Engine.Roots()) {
-				Print(sb, root.transform, "", 0);
+				Print(sb, root.transform, "");
 			}
 			foreach(string d in GUI.drawn) {
 				sb.Append("GUI ").Append(d).Append('\n');
@@ -121,7 +118,7 @@ public static class Program {
 		return sb.ToString();
 	}
 
-	static void Print(StringBuilder sb, Transform t, string prefix, int depth) {
+	static void Print(StringBuilder sb, Transform t, string prefix) {
 		if(!t.gameObject.activeSelf) return;
 		string path = prefix + t.name;
 		sb.Append(path);
@@ -137,7 +134,7 @@ public static class Program {
 		if(p != Vector3.zero) sb.Append(string.Format(CultureInfo.InvariantCulture, " at ({0:0.#},{1:0.#})", p.x, p.y));
 		sb.Append('\n');
 		for(int i = 0; i < t.childCount; i++) {
-			Print(sb, t.GetChild(i), path + "/", depth + 1);
+			Print(sb, t.GetChild(i), path + "/");
 		}
 	}
 }

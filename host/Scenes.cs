@@ -160,12 +160,6 @@ public static class Scenes {
 		return On(Child(parent, name), target, function);
 	}
 
-	static UILabel Label(object parent, string name, string text) {
-		UILabel label = New<UILabel>(parent, name);
-		label.text = text;
-		return label;
-	}
-
 	// a menu page: its script, its controller on the same object, its `XClick` buttons
 	static T Page<T>(object parent, Type controller, params string[] buttons) where T : Component {
 		T m = New<T>(parent, typeof(T).Name);
@@ -546,7 +540,9 @@ public static class Scenes {
 		GameStartAlert alert = host.alert = New<GameStartAlert>(root, "GameStartAlert");
 		alert.scale = new TweenScale[3];
 		for (int i = 0; i < 3; i++) {
-			TweenScale count = alert.scale[i] = New<TweenScale>(Label(alert, (3 - i).ToString(), (3 - i).ToString()), null);
+			UILabel number = New<UILabel>(alert, (3 - i).ToString());
+			number.text = number.name;
+			TweenScale count = alert.scale[i] = New<TweenScale>(number, null);
 			count.from = new Vector3(3, 3, 1);
 			count.to = Vector3.one;
 			count.delay = i;

@@ -57,7 +57,6 @@ public class InGameTests {
 		Assert.True(TestGame.Logged("ft_sod_revive"));
 		Assert.True(TestGame.Shown(UI + "SuccessFail/FailObj"));
 		Assert.Equal(InGameState.Processing, InGameRoot.state);
-		Assert.Equal(0, InGameRoot.instance.inGameUI.successFail.reviveCount);
 		TestGame.NoExceptions();
 	}
 
@@ -148,7 +147,6 @@ public class InGameTests {
 		// revive for gold: OK pays 20 G and the level resumes
 		TestGame.Do("send InGameRoot Fail", "wait 1", "click " + Box + "OkBtn", "wait 1");
 		Assert.Equal(26, Profile.gold);
-		Assert.Equal(1, InGameRoot.instance.inGameUI.successFail.reviveCount);
 		Assert.Equal(InGameState.Game, InGameRoot.state);
 		Assert.Equal(1f, Time.timeScale);
 		TestGame.NoExceptions();

@@ -6,7 +6,6 @@ using UnityEngine;
 public class JavaLocale {
 	public static JavaLocale getDefault () { return new JavaLocale(); }
 
-	// The machine's region ("US", "CN", ...), empty when the culture names none.
 	public string getCountry () {
 		string name = CultureInfo.CurrentCulture.Name;
 		return name.Contains("-") ? new RegionInfo(name).TwoLetterISORegionName : string.Empty;
@@ -23,10 +22,9 @@ public class PackageManager {
 
 	public PackageInfo getPackageInfo (string packageName, int flags) {
 		if (!installed.Contains(packageName)) throw new AndroidJavaException("android.content.pm.PackageManager$NameNotFoundException: " + packageName);
-		return new PackageInfo { packageName = packageName };
+		return new PackageInfo();
 	}
 }
 
 public class PackageInfo {
-	public string packageName;
 }

@@ -1,4 +1,4 @@
-// Stand-in for the com.lantevan.unityuiplugin.InputBox Android plug-in (not the plug-in): Show asks for text; the host answers with Answer/Cancel.
+// Stand-in for the com.lantevan.unityuiplugin.InputBox Android plug-in (not the plug-in): Show asks for text; the host answers with Answer.
 using UnityEngine;
 
 public static class InputBox {
@@ -9,19 +9,9 @@ public static class InputBox {
 		Engine.Report("input", "input box open for " + objectName + " (type TEXT to answer)");
 	}
 
-	// InputBoxSubmit(text) to the GameObject that opened the box; false when no box is open.
-	public static bool Answer (string text) {
-		return Close("InputBoxSubmit", text);
-	}
-
-	public static bool Cancel () {
-		return Close("InputBoxCancel", string.Empty);
-	}
-
-	static bool Close (string method, string arg) {
-		if (receiver == null) return false;
-		UnityPlayer.UnitySendMessage(receiver, method, arg);
+	public static void Answer (string text) {
+		if (receiver == null) return;
+		UnityPlayer.UnitySendMessage(receiver, "InputBoxSubmit", text);
 		receiver = null;
-		return true;
 	}
 }

@@ -15,7 +15,6 @@ public class UnityPlayerActivity {
 	public string getPackageName () { return UnityPlayer.packageName; }
 	public void runOnUiThread (AndroidJavaRunnable runnable) { runnable(); }
 	public PackageManager getPackageManager () { return PackageManager.instance; }
-	public void ShowWebView () { Engine.Report("android", "UnityPlayerActivity.ShowWebView()"); }
 	public void teleOperationPay (string sku) { Billing.Request("teleOperationPay", sku); }
 	public void alipay (string sku) { Billing.Request("alipay", sku); }
 }

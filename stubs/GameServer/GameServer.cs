@@ -38,7 +38,6 @@ public class GameServer
 		server.Stop();
 	}
 
-	/// <summary>Starts listening; port 0 picks a free port. Returns the port.</summary>
 	public int Start(int port = 0)
 	{
 		if (port == 0) {
@@ -109,13 +108,16 @@ public class GameServer
 		}
 	}
 
-	// Non-empty lines of a data file, without the '#' comment lines.
 	IEnumerable<string> Lines(string file)
 	{
 		return File.ReadAllLines(Path.Combine(dataDir, file)).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#"));
 	}
 
-	// ads.json: a JSON array of GameAdBanner objects; the asking game's own ad is left out.
+	IEnumerable<string[]> Rows(string file)
+	{
+		return Lines(file).Select(l => l.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).Where(f => f.Length == 3);
+	}
+
 	string Ads(string packageName)
 	{
 		var options = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip };
@@ -125,23 +127,19 @@ public class GameServer
 		return new JsonObject { ["code"] = 0, ["ads"] = ads }.ToJsonString();
 	}
 
-	// gifts.txt: "code type count" per line, type cash or gold.
 	string Gift(string code)
 	{
-		foreach (string line in Lines("gifts.txt")) {
-			string[] f = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-			if (f.Length == 3 && f[0] == code && Array.IndexOf(GiftTypes, f[1]) >= 0)
+		foreach (string[] f in Rows("gifts.txt")) {
+			if (f[0] == code && Array.IndexOf(GiftTypes, f[1]) >= 0)
 				return new JsonObject { ["code"] = 0, ["type"] = Array.IndexOf(GiftTypes, f[1]), ["count"] = int.Parse(f[2]) }.ToJsonString();
 		}
 		return new JsonObject { ["code"] = 1, ["msg"] = "unknown gift code" }.ToJsonString();
 	}
 
-	// images.txt: "name width height" per line; the image is a blank PNG of that size.
 	byte[] Image(string name)
 	{
-		foreach (string line in Lines("images.txt")) {
-			string[] f = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-			if (f.Length == 3 && f[0] == name)
+		foreach (string[] f in Rows("images.txt")) {
+			if (f[0] == name)
 				return Png(int.Parse(f[1]), int.Parse(f[2]));
 		}
 		return null;

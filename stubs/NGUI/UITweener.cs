@@ -4,7 +4,7 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour {
 	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once, PingPong }
 	public delegate void OnFinished (UITweener tween);
 
 	public OnFinished onFinished;
@@ -21,7 +21,7 @@ public abstract class UITweener : MonoBehaviour {
 	float mWait;
 	bool mStarted;
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
+	public float tweenFactor { get { return mFactor; } }
 
 	void Update () {
 		float delta = ignoreTimeScale ? Engine.FrameTime : Time.deltaTime;
@@ -30,9 +30,7 @@ public abstract class UITweener : MonoBehaviour {
 		if (mWait > 1e-4f) return;
 		mFactor += (duration > 0f ? delta / duration : 1f) * mDirection;
 
-		if (style == Style.Loop) {
-			if (mFactor > 1f) mFactor -= (float)Math.Floor(mFactor);
-		} else if (style == Style.PingPong) {
+		if (style == Style.PingPong) {
 			if (mFactor > 1f) { mFactor = 1f - (mFactor - (float)Math.Floor(mFactor)); mDirection = -mDirection; }
 			else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= (float)Math.Floor(mFactor); mDirection = -mDirection; }
 		}

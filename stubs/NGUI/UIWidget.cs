@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 
 public abstract class UIWidget : MonoBehaviour {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { TopLeft, Center }
 
 	Color mColor = Color.white;
 	public Color color { get { return mColor; } set { mColor = value; } }
@@ -11,7 +11,7 @@ public abstract class UIWidget : MonoBehaviour {
 	public int depth { get; set; }
 	public Pivot pivot { get; set; } = Pivot.Center;
 
-	public virtual void MakePixelPerfect () {
+	public void MakePixelPerfect () {
 		Vector3 p = transform.localPosition;
 		transform.localPosition = new Vector3((float)Math.Round(p.x), (float)Math.Round(p.y), p.z);
 	}
@@ -23,16 +23,15 @@ public class UISprite : UIWidget {
 
 public class UILabel : UIWidget {
 	string mText = "";
-	UIFont mFont;
 	public string text { get { return mText; } set { mText = value ?? ""; } }
-	public UIFont font { get { return mFont ?? (mFont = UIFont.standard); } set { mFont = value; } }
+	public UIFont font { get { return UIFont.standard; } }
 	public Vector2 relativeSize { get { return font.CalculatePrintedSize(mText, true, UIFont.SymbolStyle.None); } }
 }
 
 public class UIFont : MonoBehaviour {
 	public enum SymbolStyle { None }
 
-	// The font of a label that was given none (a font asset, in no scene).
+	// The font of every label (a font asset, in no scene).
 	internal static readonly UIFont standard = new UIFont();
 
 	// Size in units of the line height: half a unit per narrow character, a whole one per wide (CJK) character.

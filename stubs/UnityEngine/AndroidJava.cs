@@ -12,7 +12,7 @@ namespace UnityEngine {
 	}
 
 	public class AndroidJavaObject : IDisposable {
-		// Java class name → C# stand-in: its public static members answer CallStatic/GetStatic, its instances Call/Get.
+		// Java class name → C# stand-in: its public static members answer CallStatic/GetStatic, its instances Call.
 		public static readonly Dictionary<string, Type> classes = new Dictionary<string, Type> {
 			{ "com.unity3d.player.UnityPlayer", typeof(UnityPlayer) },
 			{ "java.util.Locale", typeof(JavaLocale) },
@@ -24,11 +24,6 @@ namespace UnityEngine {
 		string className;
 		Type type;
 		object target;
-
-		public AndroidJavaObject (string className, params object[] args) : this(className) {
-			if (type != null) try { target = Activator.CreateInstance(type, Unwrap(args)); return; } catch (MemberAccessException) {}
-			Report("<init>", args);
-		}
 
 		protected AndroidJavaObject (string className) {
 			this.className = className;
@@ -49,8 +44,7 @@ namespace UnityEngine {
 		public ReturnType Call<ReturnType> (string methodName, params object[] args) { return Convert<ReturnType>(Invoke(false, methodName, args)); }
 		public void CallStatic (string methodName, params object[] args) { Invoke(true, methodName, args); }
 		public ReturnType CallStatic<ReturnType> (string methodName, params object[] args) { return Convert<ReturnType>(Invoke(true, methodName, args)); }
-		public FieldType Get<FieldType> (string fieldName) { return Convert<FieldType>(Field(false, fieldName)); }
-		public FieldType GetStatic<FieldType> (string fieldName) { return Convert<FieldType>(Field(true, fieldName)); }
+		public FieldType GetStatic<FieldType> (string fieldName) { return Convert<FieldType>(Field(fieldName)); }
 
 		public void Dispose () { target = null; }
 
@@ -66,12 +60,9 @@ namespace UnityEngine {
 		bool Bound (bool isStatic) { return type != null && (isStatic || target != null); }
 		static BindingFlags Flags (bool isStatic) { return BindingFlags.Public | (isStatic ? BindingFlags.Static : BindingFlags.Instance); }
 
-		object Field (bool isStatic, string name) {
-			object self = isStatic ? null : target;
-			FieldInfo f = Bound(isStatic) ? type.GetField(name, Flags(isStatic)) : null;
-			if (f != null) return f.GetValue(self);
-			PropertyInfo p = Bound(isStatic) ? type.GetProperty(name, Flags(isStatic)) : null;
-			if (p != null) return p.GetValue(self);
+		object Field (string name) {
+			FieldInfo f = type?.GetField(name, Flags(true));
+			if (f != null) return f.GetValue(null);
 			Report(name, new object[0]);
 			return null;
 		}

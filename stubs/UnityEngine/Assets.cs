@@ -38,8 +38,6 @@ namespace UnityEngine {
 			this.data = data;
 		}
 
-		public byte[] bytes { get { return data; } }
-
 		public string text { get { return AssetFiles.Text(data); } }
 	}
 
@@ -100,6 +98,17 @@ namespace UnityEngine {
 			return go;
 		}
 
+		internal static Object Cached(Dictionary<string, Object> loaded, string key, string file, Func<byte[]> read) {
+			if (!loaded.TryGetValue(key, out Object o) || o == null) loaded[key] = o = Make(file, read());
+			return o;
+		}
+
+		internal static byte[] Read(ZipArchiveEntry e) {
+			MemoryStream m = new MemoryStream();
+			using (Stream s = e.Open()) s.CopyTo(m);
+			return m.ToArray();
+		}
+
 		internal static bool Fits(string file, string name, Type type) {
 			return string.Equals(Path.GetFileNameWithoutExtension(file), name, StringComparison.OrdinalIgnoreCase)
 				&& (type == null || type.IsAssignableFrom(KindOf(file)));
@@ -109,8 +118,6 @@ namespace UnityEngine {
 	public static class Resources {
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-
 		// <dataPath>/Resources/<path>.<ext>, the first file (by name) whose kind fits the type
 		public static Object Load(string path, Type systemTypeInstance) {
 			string full = Path.Combine(Application.dataPath, "Resources", path);
@@ -118,14 +125,8 @@ namespace UnityEngine {
 			if (!Directory.Exists(dir)) return null;
 			string[] files = Directory.GetFiles(dir);
 			Array.Sort(files, StringComparer.Ordinal);
-			foreach (string f in files) {
-				if (!AssetFiles.Fits(f, Path.GetFileName(full), systemTypeInstance)) continue;
-				if (!loaded.TryGetValue(f, out Object o) || o == null) {
-					o = AssetFiles.Make(f, File.ReadAllBytes(f));
-					loaded[f] = o;
-				}
-				return o;
-			}
+			foreach (string f in files)
+				if (AssetFiles.Fits(f, Path.GetFileName(full), systemTypeInstance)) return AssetFiles.Cached(loaded, f, f, () => File.ReadAllBytes(f));
 			return null;
 		}
 
@@ -153,20 +154,10 @@ namespace UnityEngine {
 			}
 		}
 
-		public Object Load(string name) { return Load(name, typeof(Object)); }
-
 		public Object Load(string name, Type type) {
 			if (zip == null) return null;
-			foreach (ZipArchiveEntry e in zip.Entries) {
-				if (e.Name.Length == 0 || !AssetFiles.Fits(e.Name, name, type)) continue;
-				if (!loaded.TryGetValue(e.FullName, out Object o) || o == null) {
-					MemoryStream m = new MemoryStream();
-					using (Stream s = e.Open()) s.CopyTo(m);
-					o = AssetFiles.Make(e.Name, m.ToArray());
-					loaded[e.FullName] = o;
-				}
-				return o;
-			}
+			foreach (ZipArchiveEntry e in zip.Entries)
+				if (e.Name.Length > 0 && AssetFiles.Fits(e.Name, name, type)) return AssetFiles.Cached(loaded, e.FullName, e.Name, () => AssetFiles.Read(e));
 			return null;
 		}
 

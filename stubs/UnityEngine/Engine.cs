@@ -18,8 +18,7 @@ namespace UnityEngine {
 
 		internal static double time, realtime;
 		internal static float timeScale = 1f;
-		internal static string pendingLevel, loadedLevel = "";
-		internal static AsyncOperation pendingOperation;
+		internal static string pendingLevel;
 		static bool stepping;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -33,7 +32,6 @@ namespace UnityEngine {
 			public MonoBehaviour owner;
 			public string method;
 			public double due;
-			public float rate;
 			public bool done;
 		}
 
@@ -85,7 +83,6 @@ namespace UnityEngine {
 
 		public static void Reset() {
 			pendingLevel = null;
-			pendingOperation = null;
 			while (objects.Count > 0) {
 				foreach (GameObject g in objects.ToArray()) DestroyNow(g.transform.root.gameObject);
 				Sweep();
@@ -97,7 +94,6 @@ namespace UnityEngine {
 			time = realtime = 0;
 			timeScale = 1f;
 			frameCount = 0;
-			loadedLevel = "";
 			log.Clear();
 			Input.Reset();
 			GUI.BeginFrame();
@@ -113,11 +109,8 @@ namespace UnityEngine {
 			pendingLevel = null;
 			foreach (GameObject g in Roots()) if (!g.dontDestroy) DestroyNow(g);
 			Sweep();
-			loadedLevel = level;
 			Report("scene", level);
 			scenes[level]();
-			if (pendingOperation != null) pendingOperation.isDone = true;
-			pendingOperation = null;
 		}
 
 		static bool Runs(MonoBehaviour b) { return !b.isDestroyed && b.enabledState && b.owner.activeInHierarchy; }
@@ -228,7 +221,7 @@ namespace UnityEngine {
 					if (c.isDestroyed) continue;
 					if (was[i]) {
 						if (c is Behaviour b && b.enabledState) Message(b, "OnDisable");
-						if (c is MonoBehaviour m) StopCoroutines(m, null, null);
+						if (c is MonoBehaviour m) StopCoroutines(m);
 					} else if (x.activeInHierarchy) Wake(c);
 				}
 			}
@@ -266,18 +259,8 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static List<Object> FindAll(Type type) {
-			List<Object> found = new List<Object>();
-			foreach (GameObject g in objects) {
-				if (g.isDestroyed || !g.activeInHierarchy) continue;
-				if (type.IsInstanceOfType(g)) found.Add(g);
-				foreach (Component c in g.components) if (type.IsInstanceOfType(c)) found.Add(c);
-			}
-			return found;
-		}
-
-		internal static Coroutine StartCoroutine(MonoBehaviour m, IEnumerator routine, string method) {
-			Coroutine c = new Coroutine { owner = m, routine = routine, method = method, done = true };
+		internal static Coroutine StartCoroutine(MonoBehaviour m, IEnumerator routine) {
+			Coroutine c = new Coroutine { owner = m, routine = routine, done = true };
 			if (routine == null) return c;
 			if (m.isDestroyed || !m.owner.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + m.name + "' is inactive!");
@@ -311,7 +294,6 @@ namespace UnityEngine {
 			object w = c.wait;
 			if (w is WaitForSeconds) return time + Eps >= c.until;
 			if (w is Coroutine n) return n.done;
-			if (w is AsyncOperation a) return a.isDone;
 			PropertyInfo p = w?.GetType().GetProperty("isDone");
 			return p == null || p.PropertyType != typeof(bool) || (bool)p.GetValue(w);
 		}
@@ -326,21 +308,12 @@ namespace UnityEngine {
 			coroutines.RemoveAll(c => c.done);
 		}
 
-		internal static void StopCoroutines(MonoBehaviour m, string method, IEnumerator routine) {
-			foreach (Coroutine c in coroutines)
-				if ((object)c.owner == m && (method == null || c.method == method) && (routine == null || c.routine == routine)) c.done = true;
+		internal static void StopCoroutines(MonoBehaviour m) {
+			foreach (Coroutine c in coroutines) if ((object)c.owner == m) c.done = true;
 		}
 
-		internal static void AddInvoke(MonoBehaviour m, string method, float delay, float rate) {
-			invokes.Add(new Invocation { owner = m, method = method, due = time + delay, rate = rate });
-		}
-
-		internal static void CancelInvokes(MonoBehaviour m, string method) {
-			foreach (Invocation v in invokes) if ((object)v.owner == m && (method == null || v.method == method)) v.done = true;
-		}
-
-		internal static bool IsInvoking(MonoBehaviour m, string method) {
-			return invokes.Exists(v => !v.done && (object)v.owner == m && v.method == method);
+		internal static void AddInvoke(MonoBehaviour m, string method, float delay) {
+			invokes.Add(new Invocation { owner = m, method = method, due = time + delay });
 		}
 
 		static void RunInvokes() {
@@ -349,8 +322,7 @@ namespace UnityEngine {
 				Invocation v = invokes[i];
 				if (v.owner.isDestroyed) v.done = true;
 				if (v.done || time + Eps < v.due) continue;
-				if (v.rate > 0f) v.due += v.rate;
-				else v.done = true;
+				v.done = true;
 				MethodInfo mi = Pick(Methods(v.owner.GetType(), v.method), null, out object[] args);
 				if (mi == null) Debug.LogError("Trying to Invoke method: " + v.owner.GetType().Name + "." + v.method + " couldn't be called.");
 				else Call(v.owner, mi, null);
@@ -363,9 +335,7 @@ namespace UnityEngine {
 		public static float time { get { return (float)Engine.time; } }
 		public static float deltaTime { get { return Engine.FrameTime * Engine.timeScale; } }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime { get { return Engine.FrameTime; } }
 		public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 		public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = Math.Max(0f, value); } }
 	}
 
@@ -379,8 +349,6 @@ namespace UnityEngine {
 
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
-		public static string loadedLevelName { get { return Engine.loadedLevel; } }
-
 		// the scene is built at the start of the next frame, after the objects not kept by DontDestroyOnLoad are destroyed
 		public static void LoadLevel(string name) {
 			if (!Engine.scenes.ContainsKey(name)) {
@@ -390,13 +358,6 @@ namespace UnityEngine {
 			Engine.pendingLevel = name;
 		}
 
-		public static AsyncOperation LoadLevelAsync(string name) {
-			AsyncOperation op = new AsyncOperation();
-			LoadLevel(name);
-			if (Engine.pendingLevel == name) Engine.pendingOperation = op;
-			return op;
-		}
-
 		public static void OpenURL(string url) { Engine.Report("url", url); }
 
 		public static void Quit() { Engine.Report("quit", "Application.Quit"); }
@@ -404,8 +365,6 @@ namespace UnityEngine {
 
 	public sealed class Debug {
 		public static void Log(object message) { Engine.Report("log", Text(message)); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Engine.Report("log", "Warning: " + Text(message)); }
 		public static void LogError(object message) { Engine.Report("log", "Error: " + Text(message)); }
 		public static void LogException(Exception exception) { Engine.Report("log", "Exception: " + exception); }
 
@@ -417,14 +376,9 @@ namespace UnityEngine {
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "InGameUI", "Weapon" };
 
 		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
-
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
 	}
 
 	public enum SystemLanguage {
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-		Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian,
-		Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish,
-		Thai, Turkish, Ukrainian, Vietnamese, Unknown
+		English
 	}
 }

@@ -24,17 +24,9 @@ namespace UnityEngine {
 			Engine.objects.Add(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name) {
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		public Transform transform { get { return trans; } }
 		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		public bool activeSelf { get { return activeSelfState; } }
 
@@ -45,13 +37,9 @@ namespace UnityEngine {
 			}
 		}
 
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
 		public void SetActive(bool value) {
 			if (value != activeSelfState) Engine.ChangeActive(this, () => activeSelfState = value);
 		}
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -80,8 +68,6 @@ namespace UnityEngine {
 
 		public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c) && !c.isDestroyed).ToArray(); }
 
-		public T[] GetComponents<T>() where T : Component { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c); }
-
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) {
 			List<Component> found = new List<Component>();
 			foreach (GameObject g in Tree())
@@ -93,11 +79,6 @@ namespace UnityEngine {
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component {
 			return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)c);
-		}
-
-		public T GetComponentInChildren<T>() where T : Component {
-			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : null;
 		}
 
 		// "Name" or a path "A/B/C" ("/A/B" for a root A); only active objects
@@ -118,14 +99,6 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			bool any = false;
-			foreach (GameObject g in Tree()) any |= Engine.Send(g, methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 
 		// this object and every descendant, parents before children
 		internal List<GameObject> Tree() {
@@ -169,11 +142,8 @@ namespace UnityEngine {
 			set { localRot = (object)parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return (object)parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) {
 			Vector3 q = localPos + localRot * Vector3.Scale(localScl, p);
@@ -186,16 +156,11 @@ namespace UnityEngine {
 			return new Vector3(Div(q.x, localScl.x), Div(q.y, localScl.y), Div(q.z, localScl.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
 
 		public Transform root { get { return (object)parentTransform == null ? this : parentTransform.root; } }
-
-		public void SetParent(Transform parent) { SetParent(parent, true); }
 
 		public void SetParent(Transform parent, bool worldPositionStays) {
 			if ((object)parent == parentTransform) return;
@@ -232,8 +197,6 @@ namespace UnityEngine {
 			return t;
 		}
 
-		public Transform FindChild(string name) { return Find(name); }
-
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 
 		public void Rotate(Vector3 eulerAngles, Space relativeTo) {
@@ -241,17 +204,11 @@ namespace UnityEngine {
 			else rotation = Quaternion.Euler(eulerAngles) * rotation;
 		}
 
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-
-		public void Translate(Vector3 translation) { position += rotation * translation; }
-
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
 			Vector3 d = worldPosition - position;
 			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
 		}
-
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 	}
 }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public enum KeyCode {
-		None = 0,
-		Escape = 27,
 		A = 97,
 		S = 115
 	}
@@ -75,9 +73,7 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static System.Random rng = new System.Random(20140101);
-
-		public static int seed { set { rng = new System.Random(value); } }
+		static readonly System.Random rng = new System.Random(20140101);
 
 		public static int Range(int min, int max) {
 			return max <= min ? min : rng.Next(min, max);

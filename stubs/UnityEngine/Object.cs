@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -26,36 +25,22 @@ namespace UnityEngine {
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		public static Object Instantiate(Object original) { return Clone(original, null, Quaternion.identity); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
+		public static Object Instantiate(Object original) { return Clone(original); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
 		public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
 
-		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-
 		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
 			if ((object)g != null) g.dontDestroy = true;
 		}
 
-		public static Object FindObjectOfType(Type type) { return Engine.FindAll(type).FirstOrDefault(); }
-
-		public static Object[] FindObjectsOfType(Type type) { return Engine.FindAll(type).ToArray(); }
-
-		public static T FindObjectOfType<T>() where T : Object { return Engine.FindAll(typeof(T)).OfType<T>().FirstOrDefault(); }
-
-		public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindAll(typeof(T)).OfType<T>().ToArray(); }
-
 		// a copy of a GameObject with its children and components; component fields copied the way Unity serializes
 		// them, references into the copied hierarchy pointing at the copies
-		static Object Clone(Object original, Vector3? position, Quaternion rotation) {
+		static Object Clone(Object original) {
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
 			if ((object)src == null) {
@@ -66,8 +51,8 @@ namespace UnityEngine {
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(src, null, map);
 			copy.name = src.name + "(Clone)";
-			copy.transform.localPosition = position ?? src.transform.position;
-			copy.transform.localRotation = position.HasValue ? rotation : src.transform.rotation;
+			copy.transform.localPosition = src.transform.position;
+			copy.transform.localRotation = src.transform.rotation;
 			foreach (KeyValuePair<Object, Object> kv in map)
 				if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map);
 			if (src.activeSelf || src.isAsset) copy.SetActive(true);
@@ -146,27 +131,13 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public Renderer renderer { get { return owner.renderer; } }
-		public AudioSource audio { get { return owner.audio; } }
-		public Collider collider { get { return owner.collider; } }
-		public Camera camera { get { return owner.camera; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return owner.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
-		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
-		public bool CompareTag(string tag) { return owner.tag == tag; }
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, parameter, options); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { owner.BroadcastMessage(methodName, null, options); }
 	}
 
 	public class Behaviour : Component {
@@ -185,7 +156,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool awoken, started;
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
@@ -195,26 +166,10 @@ namespace UnityEngine {
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, m, args), methodName);
+			return Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, m, args));
 		}
 
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName, null); }
-
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, null, routine); }
-
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null, null); }
-
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, 0f); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-
-		public void CancelInvoke() { Engine.CancelInvokes(this, null); }
-
-		public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
-
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
+		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
 	}
 
 	public enum SendMessageOptions {
@@ -228,7 +183,6 @@ namespace UnityEngine {
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string method;
 		internal object wait;
 		internal double until;
 		internal int frame;
@@ -243,7 +197,6 @@ namespace UnityEngine {
 
 	public class AsyncOperation : YieldInstruction {
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]

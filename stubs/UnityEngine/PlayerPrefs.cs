@@ -31,7 +31,6 @@ namespace UnityEngine {
 				if (f.Length != 3) continue;
 				string key = Unescape(f[1]), v = Unescape(f[2]);
 				if (f[0] == "i") values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-				else if (f[0] == "f") values[key] = float.Parse(v, CultureInfo.InvariantCulture);
 				else values[key] = v;
 			}
 		}
@@ -39,9 +38,8 @@ namespace UnityEngine {
 		public static void Save() {
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> kv in Values) {
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
-				lines.Add(type + "\t" + Escape(kv.Key) + "\t" + Escape(v));
+				string type = kv.Value is int ? "i" : "s";
+				lines.Add(type + "\t" + Escape(kv.Key) + "\t" + Escape(Convert.ToString(kv.Value, CultureInfo.InvariantCulture)));
 			}
 			string dir = Path.GetDirectoryName(Path.GetFullPath(FilePath));
 			Directory.CreateDirectory(dir);
@@ -74,29 +72,12 @@ namespace UnityEngine {
 			return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0f) {
-			return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-		}
-
 		public static string GetString(string key, string defaultValue = "") {
 			return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
 
-		public static void SetFloat(string key, float value) { Set(key, value); }
-
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
-
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-		public static void DeleteKey(string key) {
-			if (Values.Remove(key)) Save();
-		}
-
-		public static void DeleteAll() {
-			Values.Clear();
-			Save();
-		}
 	}
 }

@@ -33,9 +33,7 @@ namespace UnityEngine {
 
 		T Get<T>(string key, T fallback) { return props.TryGetValue(key, out object v) ? (T)v : fallback; }
 
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } }
 
 		public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; }
 

@@ -37,9 +37,7 @@ namespace UnityEngine {
 				using (ZipArchive zip = ZipFile.OpenRead(archive)) {
 					ZipArchiveEntry e = zip.GetEntry(entry);
 					if (e == null) throw new FileNotFoundException(entry);
-					MemoryStream m = new MemoryStream();
-					using (Stream s = e.Open()) s.CopyTo(m);
-					return m.ToArray();
+					return AssetFiles.Read(e);
 				}
 			}
 			if (url.StartsWith("file://")) return File.ReadAllBytes(url.Substring(7));

@@ -19,9 +19,10 @@ public class BaseGameData {
 		return instance;
 	}
 
-	public static List<float[]> ReadRows(string name) {
+	// rows grouped by their first column (one group per gun/mercenary)
+	static List<List<float[]>> ReadRows(string name) {
 		TextAsset asset = Resources.Load(name, typeof(TextAsset)) as TextAsset;
-		List<float[]> rows = new List<float[]>();
+		List<List<float[]>> groups = new List<List<float[]>>();
 		foreach (string line in asset.text.Split('\n')) {
 			string row = line.Trim();
 			if (row.Length == 0 || row[0] == '#') {
@@ -32,9 +33,12 @@ public class BaseGameData {
 			for (int i = 0; i < cells.Length; i++) {
 				values[i] = float.Parse(cells[i], CultureInfo.InvariantCulture);
 			}
-			rows.Add(values);
+			if (groups.Count == 0 || groups[groups.Count - 1][0][0] != values[0]) {
+				groups.Add(new List<float[]>());
+			}
+			groups[groups.Count - 1].Add(values);
 		}
-		return rows;
+		return groups;
 	}
 }
 
@@ -42,31 +46,25 @@ public class WeaponData {
 	public WeaponDataItem[] weapons;
 
 	// row: gun level cost dmg acc fRate reloadTime bingo clipNum bulletPrice bulletNum luckDmgAdd
-	public WeaponData(List<float[]> rows) {
-		List<WeaponDataItem> items = new List<WeaponDataItem>();
-		List<WeaponProperty> levels = new List<WeaponProperty>();
-		for (int i = 0; i < rows.Count; i++) {
-			float[] r = rows[i];
-			WeaponProperty p = new WeaponProperty();
-			p.cost = (int)r[2];
-			p.dmg = r[3];
-			p.acc = r[4];
-			p.fRate = r[5];
-			p.reloadTime = r[6];
-			p.bingo = r[7];
-			p.clipNum = (int)r[8];
-			p.bulletPrice = (int)r[9];
-			p.bulletNum = (int)r[10];
-			levels.Add(p);
-			if (i == rows.Count - 1 || rows[i + 1][0] != r[0]) {
-				WeaponDataItem item = new WeaponDataItem();
-				item.luckDmgAdd = r[11];
-				item.levels = levels.ToArray();
-				items.Add(item);
-				levels.Clear();
-			}
+	public WeaponData(List<List<float[]>> guns) {
+		weapons = new WeaponDataItem[guns.Count];
+		for (int i = 0; i < guns.Count; i++) {
+			weapons[i] = new WeaponDataItem();
+			weapons[i].luckDmgAdd = guns[i][0][11];
+			weapons[i].levels = guns[i].ConvertAll(r => {
+				WeaponProperty p = new WeaponProperty();
+				p.cost = (int)r[2];
+				p.dmg = r[3];
+				p.acc = r[4];
+				p.fRate = r[5];
+				p.reloadTime = r[6];
+				p.bingo = r[7];
+				p.clipNum = (int)r[8];
+				p.bulletPrice = (int)r[9];
+				p.bulletNum = (int)r[10];
+				return p;
+			}).ToArray();
 		}
-		weapons = items.ToArray();
 	}
 
 	// level 0 (not bought) has the stats of level 1
@@ -94,13 +92,11 @@ public class WeaponProperty {
 }
 
 public class MercenaryData {
-	private List<CMercenaryProperty[]> mercenaries = new List<CMercenaryProperty[]>();
+	private List<CMercenaryProperty[]> mercenaries;
 
 	// row: mercenary level costType(0 cash, 1 gold) cost survive proficiency headShot damage frate
-	public MercenaryData(List<float[]> rows) {
-		List<CMercenaryProperty> levels = new List<CMercenaryProperty>();
-		for (int i = 0; i < rows.Count; i++) {
-			float[] r = rows[i];
+	public MercenaryData(List<List<float[]>> rows) {
+		mercenaries = rows.ConvertAll(levels => levels.ConvertAll(r => {
 			CMercenaryProperty p = new CMercenaryProperty();
 			p.costType = (int)r[2];
 			p.cost = (int)r[3];
@@ -109,12 +105,8 @@ public class MercenaryData {
 			p.headShot = r[6];
 			p.damage = r[7];
 			p.frate = r[8];
-			levels.Add(p);
-			if (i == rows.Count - 1 || rows[i + 1][0] != r[0]) {
-				mercenaries.Add(levels.ToArray());
-				levels.Clear();
-			}
-		}
+			return p;
+		}).ToArray());
 	}
 
 	// level 0 (not hired) has the stats of level 1; cost of level n = price to reach it

@@ -3,7 +3,7 @@ using UnityEngine;
 public class TweenAlphas : UITweener {
 	public float from = 1f;
 	public float to = 0f;
-	public UIWidget[] widgets;
+	private UIWidget[] widgets;
 	
 	protected override void OnUpdate(float factor, bool isFinished) {
 		if(widgets == null || widgets.Length == 0) {

@@ -24,22 +24,9 @@ public class BgSettor : MonoBehaviour {
 	GameObject sceneObject;
 
 	public static BundleItem GetBundle(MapType type) {
-		CBundleResourcesManager manager = CBundleResourcesManager.INSTANCE;
-		switch (type) {
-		case MapType.Halo:
-			return manager.loadSpaceHalo;
-		case MapType.Host:
-			return manager.loadSpaceHost;
-		case MapType.Mine:
-			return manager.loadSpaceMine;
-		case MapType.Omega:
-			return manager.loadSpaceOmega;
-		case MapType.Road:
-			return manager.loadSpaceRoad;
-		case MapType.Room:
-			return manager.loadSpaceRoom;
-		}
-		return manager.loadSpaceRuin;
+		CBundleResourcesManager m = CBundleResourcesManager.INSTANCE;
+		return new BundleItem[] {m.loadSpaceHalo, m.loadSpaceHost, m.loadSpaceMine, m.loadSpaceOmega, m.loadSpaceRoad,
+			m.loadSpaceRoom, m.loadSpaceRuin}[(int)type];
 	}
 
 	public void SetMap(MapType type) {

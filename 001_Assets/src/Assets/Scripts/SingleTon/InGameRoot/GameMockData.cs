@@ -28,7 +28,7 @@ public class GameMockData {
 
 	public ControllTask currentControllTask;
 	public ControllTask nextControllTask;
-	public GameObject gun;
+	GameObject gun;
 	int firstStage;
 
 	public GameMockData() {

@@ -4,7 +4,7 @@ public class LevelManager : MonoBehaviour {
 
 	public const string MENU_SCENE = "_menu";
 
-	public bool isPaused;
+	bool isPaused;
 	InGameState stateBeforePause;
 
 	public void DoPause() {

@@ -2,10 +2,9 @@ using UnityEngine;
 
 public class SuccessFailControll : MonoBehaviour {
 
-	public const int REVIVE_COST = 20;
+	const int REVIVE_COST = 20;
 
 	public GameObject failObj;
-	public int reviveCount;
 	int goldToPay;
 
 	public void ShowRevive() {
@@ -29,7 +28,6 @@ public class SuccessFailControll : MonoBehaviour {
 			Profile.UpdateGold(-goldToPay);
 			goldToPay = 0;
 		}
-		reviveCount++;
 		failObj.SetActive(false);
 		InGameRoot.instance.levelManager.DoResume();
 		InGameRoot.state = InGameState.Game;

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public static class Profile {
 	public const int ADDITION_COUNT = 8;
-	public const int ADDITION_BOX_MAX = 5;
 	public const int GUN_COUNT = 14;
 	public const int MERCENARY_COUNT = 3;
 	public const int HELP_COUNT = 16;
@@ -255,11 +254,11 @@ public static class Profile {
 		PlayerPrefs.SetInt("MORE_CHECKED_TAB", Constants.MORE_CHECKED_TAB);
 	}
 
-	public static bool GetBool(string key, bool defaultValue) {
+	static bool GetBool(string key, bool defaultValue) {
 		return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0;
 	}
 
-	public static void SetBool(string key, bool value) {
+	static void SetBool(string key, bool value) {
 		PlayerPrefs.SetInt(key, value ? 1 : 0);
 	}
 
@@ -275,7 +274,7 @@ public static class Profile {
 		return defaults;
 	}
 
-	public static void SetInts(string key, int[] values) {
+	static void SetInts(string key, int[] values) {
 		PlayerPrefs.SetString(key, string.Join(",", Array.ConvertAll(values, v => v.ToString())));
 	}
 

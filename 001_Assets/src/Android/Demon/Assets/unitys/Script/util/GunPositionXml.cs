@@ -3,7 +3,6 @@ using System.Xml;
 using UnityEngine;
 
 public class DataItem {
-	public string name;
 	public float minAngle;
 	public float maxAngle;
 }
@@ -32,10 +31,9 @@ public class GunPositionXml {
 		doc.LoadXml(asset.text);
 		foreach (XmlElement e in doc.DocumentElement.GetElementsByTagName("gun")) {
 			DataItem item = new DataItem();
-			item.name = e.GetAttribute("name");
 			item.minAngle = float.Parse(e.GetAttribute("minAngle"), System.Globalization.CultureInfo.InvariantCulture);
 			item.maxAngle = float.Parse(e.GetAttribute("maxAngle"), System.Globalization.CultureInfo.InvariantCulture);
-			items[item.name] = item;
+			items[e.GetAttribute("name")] = item;
 		}
 	}
 }

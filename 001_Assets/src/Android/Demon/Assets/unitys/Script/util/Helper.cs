@@ -1,18 +1,10 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class Helper {
 
 	public static Component[] GetComponents(GameObject go, Type type) {
-		List<Component> found = new List<Component>();
-		Component[] all = go.GetComponentsInChildren<Component>(true);
-		for (int i = 0; i < all.Length; i++) {
-			if (type.IsInstanceOfType(all[i])) {
-				found.Add(all[i]);
-			}
-		}
-		return found.ToArray();
+		return go.GetComponentsInChildren(type, true);
 	}
 
 	public static T[] GetComponents<T>(GameObject go) where T : Component {

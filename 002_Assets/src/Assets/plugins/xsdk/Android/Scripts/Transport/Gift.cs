@@ -10,8 +10,7 @@ namespace Lantevan.Transport
 	{
 		public enum GiftType
 		{
-			CASH = 0,
-			GOLD = 1
+			CASH = 0
 		}
 	}
 }
