@@ -41,6 +41,7 @@ public static class Program {
 			return null;
 		case "send":
 			if(a.Length < 2 || (go = Find(a[0])) == null) return "usage: send PATH METHOD [ARG]";
+			if(go.name == "CNPay") return "payments answer only from billing";
 			if(a.Length > 2) go.SendMessage(a[1], Arg(string.Join(" ", a, 2, a.Length - 2)), SendMessageOptions.DontRequireReceiver);
 			else go.SendMessage(a[1], SendMessageOptions.DontRequireReceiver);
 			Engine.Step();
@@ -132,6 +133,10 @@ public static class Program {
 		if(panel != null && panel.alpha < 1f) sb.Append(" panelAlpha=").Append(panel.alpha.ToString("0.##", CultureInfo.InvariantCulture));
 		Vector3 p = t.localPosition;
 		if(p != Vector3.zero) sb.Append(string.Format(CultureInfo.InvariantCulture, " at ({0:0.#},{1:0.#})", p.x, p.y));
+		Vector3 s = t.localScale;
+		if(s != Vector3.one) sb.Append(string.Format(CultureInfo.InvariantCulture, " scale ({0:0.#},{1:0.#})", s.x, s.y));
+		Vector3 r = t.localEulerAngles;
+		if(r != Vector3.zero) sb.Append(string.Format(CultureInfo.InvariantCulture, " rot ({0:0.#},{1:0.#},{2:0.#})", r.x, r.y, r.z));
 		sb.Append('\n');
 		for(int i = 0; i < t.childCount; i++) {
 			Print(sb, t.GetChild(i), path + "/");

@@ -312,6 +312,7 @@ public static class Scenes {
 		for (int i = 0; i < ready.info.medalEquips.Length; i++) {
 			ReadyMenuMedalEquip box = ready.info.medalEquips[i];
 			box.boxIndex = i;
+			box.transform.localPosition = new Vector3(i * 100 - 200, 120, 0);
 			On(box, box, "ItemClick");
 			On(box.objLock, ready, "LockClick");
 		}
@@ -322,6 +323,7 @@ public static class Scenes {
 		for (int i = 0; i < ready.medals.medals.Length; i++) {
 			ReadyMenuMedal medal = ready.medals.medals[i];
 			medal.index = i;
+			medal.transform.localPosition = new Vector3(i * 90 - 315, -160, 0);
 			On(medal, medal, "ItemClick");
 			On(medal, medal, "ItemDown", true);
 		}
@@ -486,6 +488,8 @@ public static class Scenes {
 		Btn(ui.topbar, "GrenadePack", level, "PayGrenadePack");
 		Btn(ui.topbar, "BloodPack", level, "PayBloodPack");
 		host.progress = Comp<CProgress>(ui.topbar, "Progress");
+		host.progress.spritebg.transform.localScale = new Vector3(200, 12, 1);
+		host.progress.spritefg.transform.localScale = new Vector3(197, 8, 1);
 		host.toggle = Comp<CTogleSprite>(ui.topbar, "Toggle");
 		ui.pauseMenu = New<PauseMenu>(ui, "PauseMenu");
 		Btn(ui.pauseMenu, "Resume", ui.pauseMenu, "ResumeClick");
@@ -499,6 +503,7 @@ public static class Scenes {
 		buy.controller.gameObject.SetActive(false);
 		for (int i = 0; i < 6; i++) New<InGameBuyGrenadeBloodClick>(buy.controller, ((ShopItemType)(i + 8)).ToString()).index = i;
 		Btn(buy, "Close", buy, "Hide");
+		buy.contentTweeners = new UITweener[] {(UITweener)Add(buy.gameObject, typeof(TweenUIPanel), false)};
 		Wire(buy);
 		Wire(ui);
 		ui.UICoverObject.SetActive(false);

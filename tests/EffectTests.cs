@@ -53,7 +53,7 @@ public class EffectTests {
 		Time.timeScale = 1f;
 		Assert.False(TestGame.Find("Background/Clouds").activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("IsLowQuality_"));
-		Assert.True(TestGame.Logged("toast: 手机有点卡哦"));
+		Assert.Equal("手机有点卡哦", TestGame.Label("Toast"));
 
 		// ready menu: lightning UV frames of a 4x2 sheet, armor upgrade bars
 		TestGame.Do("click Menu/MissionMenu/Points/Point0", "wait 1", "click Menu/FirstpageMenu/Accept", "wait 1");

@@ -47,7 +47,7 @@ public class GiftTests : IDisposable {
 		Assert.Equal("20 G", Visit.Money);
 		Visit.Ok();
 		TestGame.Do("click Menu/ShopMenu/Gift");
-		Answer("nosuch", () => TestGame.Logged("toast: can't get gift card from server"));
+		Answer("nosuch", () => TestGame.Label("Toast") == "can't get gift card from server");
 		Assert.Equal(25, Profile.gold);
 		Assert.Equal(1000, Profile.cash);
 	}

@@ -47,14 +47,14 @@ public class InGameTests {
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(2, Profile.bloodboxNum);
 		Assert.Equal(32, Profile.gold);
-		// revive: Cancel the 20 G box, then the failure panel's revive asks billing (unpaid: stays failed)
+		// revive: Cancel the 20 G box, then each click on the failure panel's revive asks billing (unpaid: stays failed)
 		TestGame.Do("send InGameRoot Fail", "wait 1");
 		Assert.Equal("复活", TestGame.Label(Box + "TitleLabel"));
 		Assert.Equal(0f, Time.timeScale);
 		TestGame.Do("click " + Box + "CloseBtn", "wait 1");
 		Assert.True(TestGame.Shown(UI + "SuccessFail/FailObj"));
-		TestGame.Do("click " + UI + "SuccessFail/FailObj/Revive", "wait 1");
-		Assert.True(TestGame.Logged("ft_sod_revive"));
+		TestGame.Do("click " + UI + "SuccessFail/FailObj/Revive", "wait 1", "click " + UI + "SuccessFail/FailObj/Revive", "wait 1");
+		Assert.Equal(2, Engine.log.Count(l => l.StartsWith("pay:") && l.Contains("ft_sod_revive")));
 		Assert.True(TestGame.Shown(UI + "SuccessFail/FailObj"));
 		Assert.Equal(InGameState.Processing, InGameRoot.state);
 		TestGame.NoExceptions();

@@ -99,7 +99,7 @@ public class ReadyTests {
 
 	[Fact]
 	public void ReadyMenuSellsArmorGrenadesAndTheSecondGunSlot() {
-		Visit.Start(3000, 21, "isArmorLocked=0", "armorBlood=50");
+		Visit.Start(3000, 21, "isArmorLocked=0", "armorBlood=50", "can_equip_num=1");
 		OpenReady();
 		Assert.Equal("50/100", TestGame.Label(R + "Armor/BloodLabel"));
 		TestGame.Do("click " + R + "Armor/RepairButton", "wait 1");

@@ -76,6 +76,7 @@ public class ShopTests {
 
 		TestGame.Do("click " + S + "PackageCheckBox", "wait 1");
 		Assert.True(TestGame.Shown(S + "PackageController0"));
+		Assert.False(TestGame.Shown(S + "PackageController0/GRENADE_5/LockObj") || TestGame.Shown(S + "PackageController0/GRENADE_5/OwnedObj"));
 		Assert.True(TestGame.Shown(S + "Info/Packages"));
 		Assert.Equal("2", TestGame.Label(S + "Info/Packages/GrenadeNum"));
 		// a click selects the item and asks to buy it; cancel, then a click on the selected item asks again

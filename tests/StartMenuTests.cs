@@ -102,10 +102,13 @@ public class StartMenuTests {
 			Assert.Equal(-70f * (i + 1), item.localPosition.y, 1);
 			Assert.Equal(1f, item.Find("BgSprite").GetComponent<UISprite>().alpha, 2);
 		}
-		TestGame.Do("click " + s + "MUSIC", "click " + s + "SOUND");
+		TestGame.Do("click " + s + "MUSIC");
+		Assert.Equal("Music Off", TestGame.Label("Toast"));
+		TestGame.Do("click " + s + "SOUND");
 		Assert.False(Profile.musicEnable || Profile.soundEnable);
 		Assert.Equal(0, PlayerPrefs.GetInt("musicEnable") + PlayerPrefs.GetInt("soundEnable"));
-		Assert.True(TestGame.Logged("stop: firstpage") && TestGame.Logged("toast: Music Off") && TestGame.Logged("toast: Sound Off"));
+		Assert.True(TestGame.Logged("stop: firstpage"));
+		Assert.Equal("Sound Off", TestGame.Label("Toast"));
 		Assert.Equal("firstpage_setting_music_off", TestGame.Find(s + "MUSIC/IconSprite").GetComponent<UISprite>().spriteName);
 		TestGame.Do("click " + s + "NOTIFICATION", "click " + s + "MAIL", "click " + s + "HELP", "wait 1");
 		Assert.True(TestGame.Logged("android: UnityPlayerActivity.ShowWebView()"));
@@ -116,7 +119,8 @@ public class StartMenuTests {
 		TestGame.Do("click MessageBox/Box/OkBtn", "wait 1");
 		Engine.log.Clear();
 		TestGame.Do("click " + s + "MUSIC", "click " + s + "SettingOff", "wait 1");
-		Assert.True(TestGame.Logged("sound: firstpage") && TestGame.Logged("toast: Music On"));
+		Assert.True(TestGame.Logged("sound: firstpage"));
+		Assert.Equal("Music On", TestGame.Label("Toast"));
 		Assert.False(TestGame.Logged("sound: set"));
 		for(int i = 0; i < 6; i++) Assert.False(TestGame.Shown(s + (SettingType)i));
 		Assert.True(TestGame.Shown(s + "SettingOn"));

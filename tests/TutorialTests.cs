@@ -44,6 +44,10 @@ public class TutorialTests {
 		TestGame.StartMenu();
 		TestGame.Do("click Menu/MissionMenu/Points/Point0");
 		Assert.True(TestGame.Shown("Help/FPMissionAccept"));
+		TestGame.Do("click Menu/FirstpageMenu/Weapon", "wait 2");
+		Assert.False(TestGame.Shown("Help/FPMissionAccept"));
+		TestGame.Do("click Menu/WeaponMenu/Buttons/MainObj/Back", "wait 2", "click Menu/MissionMenu/Points/Point0");
+		Assert.True(TestGame.Shown("Help/FPMissionAccept"));
 		TestGame.Do("click Help/FPMissionAccept", "wait 1");
 		Assert.True(TestGame.Shown("Menu/ReadyMenu"));
 		Assert.False(TestGame.Shown("Help/FPMissionAccept"));
@@ -52,7 +56,7 @@ public class TutorialTests {
 		Assert.True(TestGame.Shown("Help/WeaponUpgrade"));
 		TestGame.Do("click Help/WeaponUpgrade", "wait 1");
 		Assert.Equal("升级tremor", TestGame.Label(Box + "TitleLabel"));
-		Assert.Equal("0,0,0,0,0,0,0,0,1,1,0,0,1,0,0,0", PlayerPrefs.GetString("helpShown"));
+		Assert.Equal("0,0,0,0,0,0,0,0,1,1,1,0,1,0,0,0", PlayerPrefs.GetString("helpShown"));
 		Boot.Again();
 		TestGame.Do("click Menu/MissionMenu/Points/Point0", "click Menu/FirstpageMenu/Weapon", "wait 2");
 		Assert.False(TestGame.Shown("Help/FPMissionAccept") || TestGame.Shown("Help/WeaponUpgrade"));

@@ -1,4 +1,5 @@
 // Stand-in for the Android OS classes the game reaches through AndroidJavaClass/Object (not Android): java.util.Locale, android.os.Build.VERSION, the package manager.
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
@@ -18,7 +19,7 @@ public static class BuildVersion {
 
 public class PackageManager {
 	internal static readonly PackageManager instance = new PackageManager();
-	public static readonly List<string> installed = new List<string> { UnityPlayer.packageName };
+	public static readonly List<string> installed = new List<string>((UnityPlayer.packageName + "," + Environment.GetEnvironmentVariable("ANDROID_INSTALLED")).Split(new char[] {','}, StringSplitOptions.RemoveEmptyEntries));
 
 	public PackageInfo getPackageInfo (string packageName, int flags) {
 		if (!installed.Contains(packageName)) throw new AndroidJavaException("android.content.pm.PackageManager$NameNotFoundException: " + packageName);

@@ -10,7 +10,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public static class Engine {
-		public const float FrameTime = 1f / 30f;
+		public static readonly float FrameTime = 1f / float.Parse(Environment.GetEnvironmentVariable("UNITY_FPS") ?? "30", CultureInfo.InvariantCulture);
 		public static int frameCount;
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		public static readonly List<string> log = new List<string>();

@@ -35,11 +35,17 @@ namespace UnityEngine {
 	}
 
 	public static class GUILayout {
+		const float SliderHeight = 20f;
+
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(width); }
 
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) {
 			float v = Mathf.Clamp(value, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue));
 			float w = options.Length > 0 ? options[0].width : 100f;
+			Vector3 m = Input.mousePosition;
+			if (Input.GetMouseButton(0) && m.x >= 0 && m.x <= w && Screen.height - m.y >= 0 && Screen.height - m.y <= SliderHeight) {
+				v = leftValue + (rightValue - leftValue) * m.x / w;
+			}
 			GUI.drawn.Add("HorizontalSlider (" + GUI.F(w) + ") " + GUI.F(v));
 			return v;
 		}

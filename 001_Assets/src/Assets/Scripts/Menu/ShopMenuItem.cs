@@ -43,6 +43,8 @@ public class ShopMenuItem : ShopMenuItemAbs {
 			ownedObj.SetActive(index < 3 && Profile.additional_count[index] > 0);
 			costLabel.text = (index < 3 ? Constants.ADDITION_COST[index] : Constants.ADDITION_COST[index] * 2) + " G";
 		}else {
+			lockObj.SetActive(false);
+			ownedObj.SetActive(false);
 			costLabel.text = Constants.SHOP_ITEM_COST[index - 8] + " G";
 		}
 	}

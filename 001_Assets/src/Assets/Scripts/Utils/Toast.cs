@@ -1,9 +1,8 @@
 using UnityEngine;
 
-// A short message: reported, and shown on the scene's "Toast" label (if any), which fades out after the given seconds.
+// A short message shown on the scene's "Toast" label (if any), which fades out after the given seconds.
 public static class Toast {
 	public static void Show(string text, int duration) {
-		Engine.Report("toast", text);
 		GameObject go = GameObject.Find("Toast");
 		if (go == null) {
 			return;

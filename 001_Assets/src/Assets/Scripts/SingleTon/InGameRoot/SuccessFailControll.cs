@@ -44,6 +44,7 @@ public class SuccessFailControll : MonoBehaviour {
 	void ShowFail() {
 		goldToPay = 0;
 		failObj.SetActive(true);
+		InGameRoot.instance.levelManager.DoResume();
 		InGameRoot.state = InGameState.Processing;
 	}
 

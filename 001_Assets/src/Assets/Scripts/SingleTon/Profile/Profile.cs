@@ -82,7 +82,7 @@ public static class Profile {
 
 		primitive_weapon = PlayerPrefs.GetInt("primitive_weapon", 0);
 		secondary_weapon = PlayerPrefs.GetInt("secondary_weapon", -1);
-		can_equip_num = PlayerPrefs.GetInt("can_equip_num", 1);
+		can_equip_num = PlayerPrefs.GetInt("can_equip_num", 2);
 		int[] levels = new int[GUN_COUNT];
 		levels[0] = 1;
 		gunLevel = GetInts("gunLevel", levels);

@@ -20,6 +20,8 @@ public class FirstpageMenu : PanelMenu {
 		base.Hide();
 		settings.Hide();
 		Menu.INSTANCE.missionMenu.Hide();
+		HelpController.Hide(HelpType.FPRANDOM);
+		HelpController.Hide(HelpType.FPMissionAccept);
 	}
 	
 	public void ShowAccept() {
