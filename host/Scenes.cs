@@ -503,7 +503,7 @@ public static class Scenes {
 		buy.controller.gameObject.SetActive(false);
 		for (int i = 0; i < 6; i++) New<InGameBuyGrenadeBloodClick>(buy.controller, ((ShopItemType)(i + 8)).ToString()).index = i;
 		Btn(buy, "Close", buy, "Hide");
-		buy.contentTweeners = new UITweener[] {(UITweener)Add(buy.gameObject, typeof(TweenUIPanel), false)};
+		buy.contentTweeners = new UITweener[] {New<TweenUIPanel>(buy, null)};
 		Wire(buy);
 		Wire(ui);
 		ui.UICoverObject.SetActive(false);

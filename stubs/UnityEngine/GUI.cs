@@ -42,9 +42,9 @@ namespace UnityEngine {
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) {
 			float v = Mathf.Clamp(value, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue));
 			float w = options.Length > 0 ? options[0].width : 100f;
-			Vector3 m = Input.mousePosition;
-			if (Input.GetMouseButton(0) && m.x >= 0 && m.x <= w && Screen.height - m.y >= 0 && Screen.height - m.y <= SliderHeight) {
-				v = leftValue + (rightValue - leftValue) * m.x / w;
+			float x = Input.mousePosition.x, y = Screen.height - Input.mousePosition.y;
+			if (Input.GetMouseButton(0) && x >= 0 && x <= w && y >= 0 && y <= SliderHeight) {
+				v = leftValue + (rightValue - leftValue) * x / w;
 			}
 			GUI.drawn.Add("HorizontalSlider (" + GUI.F(w) + ") " + GUI.F(v));
 			return v;
