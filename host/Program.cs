@@ -20,7 +20,12 @@ public static class Program {
 			if(line == "quit") {
 				break;
 			}
-			string error = Run(line);
+			string error;
+			try {
+				error = Run(line);
+			} catch(FormatException) {
+				error = "not a number in " + line;
+			}
 			if(error != null) {
 				Console.WriteLine("! " + error);
 			}
@@ -57,12 +62,6 @@ public static class Program {
 			Input.SetMouse(p, true);
 			Engine.Step();
 			Input.SetMouse(p, false);
-			Engine.Step();
-			return null;
-		case "key":
-			KeyCode key;
-			if(!Enum.TryParse(rest, true, out key)) return "no key " + rest;
-			Input.PressKey(key);
 			Engine.Step();
 			return null;
 		case "type":

@@ -181,7 +181,7 @@ public static class Scenes {
 	static GameObject Model(object parent, string name) {
 		GameObject go = Child(parent, name);
 		go.AddComponent<MeshFilter>().sharedMesh = Quad();
-		go.AddComponent<Renderer>().sharedMaterial = new Material(Shader.Find("Particles/Additive"));
+		go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Particles/Additive"));
 		return go;
 	}
 

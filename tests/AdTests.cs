@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -52,8 +53,12 @@ public class AdTests : IDisposable {
 	public void MenuStartShowsTheFeatureAdThatClosesAndOpensTheMarket() {
 		Serve();
 		int icons = FTBannerAdSource.icons.Count;
+		// a device whose locale writes decimals with a comma still reads the server's dot decimals
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		TestGame.StartMenu();
 		RunUntil(() => GUI.drawn.Exists(d => d.EndsWith(" 800x480")));
+		CultureInfo.CurrentCulture = culture;
 		Assert.Contains("DrawTexture (144,119,672,403)  800x480", GUI.drawn);
 		Assert.Equal("a1530000000000a", FTAdGlobalSetting.admobID);
 		Assert.Equal(0.6f, FTAdGlobalSetting.sponsorPer);

@@ -46,6 +46,7 @@ public class EffectTests {
 			Assert.False(c.GetComponent<Renderer>().enabled);
 		}
 		Assert.Equal(16, T("Background/Clouds/Baker/CombinedMesh").GetComponent<MeshFilter>().mesh.vertices.Length);
+		Assert.NotNull(T("Background/Clouds/Baker/CombinedMesh").GetComponent<Renderer>().sharedMaterial);
 
 		// low frame rate (long frames) for six seconds: clouds hidden, remembered, toast
 		Time.timeScale = 2f;
@@ -106,7 +107,7 @@ public class EffectTests {
 		// the weapon fire effect (nothing places one): bursts every `duration`, stopped after `interval`
 		GameObject fire = new GameObject("fire");
 		ParticleSystem ps = fire.AddComponent<ParticleSystem>();
-		fire.AddComponent<Renderer>();
+		fire.AddComponent<MeshRenderer>();
 		ps.startLifetime = 0;
 		Material mat = new Material(Shader.Find("Particles/Additive"));
 		fire.AddComponent<WeaponMenuFireEffect>().SetStart(1f, 0.2f, 7f, mat);

@@ -208,6 +208,10 @@ public class ResourceTests {
 		Assert.Equal(new[] { "sound: toast" }, Engine.log.Where(l => l.StartsWith("sound:")));
 		Assert.Null(a.Play("nosuch"));
 		Assert.Contains("log: no clip nosuch", Engine.log);
+		Assert.Null(a.Play("nosuch", a.transform, false));
+		Assert.Null(a.PlayIgonreSettings("nosuch"));
+		Engine.Step();
+		Assert.True(GameObject.Find("Audio: nosuch") == null && GameObject.Find("Audio:nosuch") == null);
 		AudioManager again = Audio();
 		Engine.Step();
 		Assert.True(again == null);

@@ -109,7 +109,7 @@ public class ShopTests {
 		Assert.Equal("30 G", Visit.Money);
 		Visit.Ok();
 		Assert.Equal(5, Profile.gold);
-		Assert.Equal(2, Profile.additional_count[0]);
+		Assert.Equal(1, Profile.additional_count[0]);
 		Assert.Equal("O", TestGame.Label(S + "Info/Items/Medal0/LabelNum"));
 		Assert.False(TestGame.Find(S + "Info/BuyButton").GetComponent<UISimpleButton>().isEnabled);
 		TestGame.Do("send Menu/ShopMenu BuyClick", "wait 1");

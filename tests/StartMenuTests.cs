@@ -31,7 +31,8 @@ public class StartMenuTests {
 		TestGame.Do("click Menu/DailyBonusMenu/OK", "wait 1");
 		Assert.False(TestGame.Shown("Menu/DailyBonusMenu"));
 		Assert.True(TestGame.Shown("FreshRewardMessageBox"));
-		TestGame.Do("click FreshRewardMessageBox/OK", "wait 1");
+		// a second tap while the box fades out grants nothing more
+		TestGame.Do("click FreshRewardMessageBox/OK", "click FreshRewardMessageBox/OK", "wait 1");
 		Assert.Equal("7000", TestGame.Label("Menu/Topbar/CashLabel"));
 		Assert.Equal(15, PlayerPrefs.GetInt("gold"));
 		Assert.Equal(5, Profile.grenadeNum);

@@ -1,5 +1,7 @@
-// Stand-in for the Android side of com.unity3d.player.UnityPlayer (not Unity's player): currentActivity and UnitySendMessage, delivered on the next frame.
+// Stand-in for the Android side of com.unity3d.player.UnityPlayer (not Unity's player): currentActivity, runOnUiThread on a thread of its own, and UnitySendMessage, delivered on the next frame.
+using System;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 
 public static class UnityPlayer {
@@ -13,7 +15,16 @@ public static class UnityPlayer {
 
 public class UnityPlayerActivity {
 	public string getPackageName () { return UnityPlayer.packageName; }
-	public void runOnUiThread (AndroidJavaRunnable runnable) { runnable(); }
+	public void runOnUiThread (AndroidJavaRunnable runnable) {
+		Exception error = null;
+		Thread ui = new Thread(() => {
+			UnityEngine.Object.offMainThread = true;
+			try { runnable(); } catch (Exception e) { error = e; }
+		});
+		ui.Start();
+		ui.Join();
+		if (error != null) Debug.LogException(error);
+	}
 	public PackageManager getPackageManager () { return PackageManager.instance; }
 	public void teleOperationPay (string sku) { Billing.Request("teleOperationPay", sku); }
 	public void alipay (string sku) { Billing.Request("alipay", sku); }

@@ -44,6 +44,10 @@ namespace UnityEngine {
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component AddComponent(Type componentType) {
+			if (componentType.IsAbstract) {
+				Debug.LogError("Adding component failed. " + componentType.Name + " is abstract.");
+				return null;
+			}
 			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(r.requiredComponent) == null) AddComponent(r.requiredComponent);
 			Component c = Attach(componentType);

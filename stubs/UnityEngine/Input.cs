@@ -1,23 +1,14 @@
-// Stand-in for Unity's UnityEngine.Input, KeyCode, Screen and Random (not the engine): input set by the host per frame, fixed screen, seeded random.
+// Stand-in for Unity's UnityEngine.Input, Screen and Random (not the engine): input set by the host per frame, fixed screen, seeded random.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum KeyCode {
-		A = 97,
-		S = 115
-	}
-
 	public static class Input {
-		static readonly HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static readonly Queue<KeyValuePair<Vector3, bool>> mouseQueue = new Queue<KeyValuePair<Vector3, bool>>();
 		static Vector3 mouse;
 		static bool held, pressed, released;
 
 		public static Vector3 mousePosition { get { return mouse; } }
-
-		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 
@@ -25,14 +16,10 @@ namespace UnityEngine {
 
 		public static bool GetMouseButtonUp(int button) { return button == 0 && released; }
 
-		// host side: a key is down for the next frame; mouse states are applied one per frame, in order
-		public static void PressKey(KeyCode key) { pendingKeys.Add(key); }
-
+		// host side: mouse states are applied one per frame, in order
 		public static void SetMouse(Vector3 pos, bool down) { mouseQueue.Enqueue(new KeyValuePair<Vector3, bool>(pos, down)); }
 
 		public static void BeginFrame() {
-			keysDown.UnionWith(pendingKeys);
-			pendingKeys.Clear();
 			if (mouseQueue.Count == 0) return;
 			KeyValuePair<Vector3, bool> m = mouseQueue.Dequeue();
 			mouse = m.Key;
@@ -42,13 +29,11 @@ namespace UnityEngine {
 		}
 
 		public static void EndFrame() {
-			keysDown.Clear();
 			pressed = released = false;
 		}
 
 		public static void Reset() {
 			EndFrame();
-			pendingKeys.Clear();
 			mouseQueue.Clear();
 			held = false;
 			mouse = new Vector3(0, 0, 0);

@@ -9,8 +9,15 @@ namespace UnityEngine {
 	public class Object {
 		string objectName = "";
 		internal bool isDestroyed;
+		[ThreadStatic] internal static bool offMainThread;
 
-		public virtual string name { get { return objectName; } set { objectName = value; } }
+		public virtual string name {
+			get {
+				if (offMainThread) throw new InvalidOperationException("get_name can only be called from the main thread.");
+				return objectName;
+			}
+			set { objectName = value; }
+		}
 
 		public static bool operator ==(Object x, Object y) {
 			bool xNull = (object)x == null || x.isDestroyed, yNull = (object)y == null || y.isDestroyed;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Shader, Material, Renderer, Mesh, MeshFilter, Camera, ParticleSystem, Collider and BoxCollider (not the engine): plain holders of their values.
+// Stand-in for Unity's UnityEngine.Shader, Material, Renderer, MeshRenderer, ParticleSystemRenderer, Mesh, MeshFilter, Camera, ParticleSystem, Collider and BoxCollider (not the engine): plain holders of their values.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -48,7 +48,7 @@ namespace UnityEngine {
 		public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
 	}
 
-	public class Renderer : Component {
+	public abstract class Renderer : Component {
 		Material mat;
 		[System.NonSerialized] bool own;
 
@@ -82,11 +82,24 @@ namespace UnityEngine {
 		}
 	}
 
+	public class MeshRenderer : Renderer {
+	}
+
+	public class ParticleSystemRenderer : Renderer {
+	}
+
 	public class Mesh : Object {
 		public Vector3[] vertices { get; set; } = new Vector3[0];
 		public Vector2[] uv { get; set; } = new Vector2[0];
 		public int[] triangles { get; set; } = new int[0];
 		public Color[] colors { get; set; } = new Color[0];
+
+		public void Clear() {
+			vertices = new Vector3[0];
+			uv = new Vector2[0];
+			triangles = new int[0];
+			colors = new Color[0];
+		}
 	}
 
 	public class MeshFilter : Component {

@@ -6,7 +6,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 
 namespace UnityEngine {
-	public class WWW {
+	public class WWW : IDisposable {
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		byte[] data;
 		string err;
@@ -87,6 +87,10 @@ namespace UnityEngine {
 				if (tex == null && done && data != null) tex = Texture2D.FromBytes("", data);
 				return tex;
 			}
+		}
+
+		public void Dispose() {
+			data = null;
 		}
 
 		public AssetBundle assetBundle {

@@ -109,7 +109,7 @@ public class FirstpageSettingsItem : MonoBehaviour {
 					Show();
 				}
 				else{
-					isToHide = true;
+					isToHide = false;
 					Hide();
 				}
 			}

@@ -15,6 +15,7 @@ public class TutorialController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+#if UNITY_EDITOR
 		if(Input.GetKeyDown(KeyCode.A)){
 			items[0].Show(true);
 		}
@@ -22,6 +23,7 @@ public class TutorialController : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.S)){
 			items[0].Hide();
 		}
+#endif
 	}
 	
 	public void Show(){

@@ -12,7 +12,7 @@ public class CrkMeshBaker : MonoBehaviour {
 		combined.transform.parent = transform;
 		mesh = new Mesh();
 		combined.AddComponent<MeshFilter>().mesh = mesh;
-		combinedRender = combined.AddComponent<Renderer>();
+		combinedRender = combined.AddComponent<MeshRenderer>();
 	}
 
 	public void AddDeleteObject(GameObject[] addObjects, GameObject[] deleteObjects) {
@@ -65,6 +65,7 @@ public class CrkMeshBaker : MonoBehaviour {
 				triangles.Add(partTriangles[t] + start);
 			}
 		}
+		mesh.Clear();
 		mesh.vertices = vertices.ToArray();
 		mesh.uv = uv.ToArray();
 		mesh.triangles = triangles.ToArray();

@@ -154,7 +154,7 @@ public class MessageBox : MonoBehaviour
       introLabel.text = "确认雇佣[ffff00]" + mercenaryName + "[abe3ff]? 雇佣这个士兵将花费";
       break;
     case TAG_UPGRADE_MERCENARY:
-      SetTypeWeaponUpgrade ();
+      SetTypeMercenaryUpgrade ();
       SetMoney ();
       string mercenaryName1 = Constants.MERCENARY_NAMES [itemIndex];
       titleLabel.text = "升级";
@@ -180,7 +180,7 @@ public class MessageBox : MonoBehaviour
       float[] oldProps1 = {oldSurvive, oldProficiency, oldHeadshot, oldDamage1, oldFireRate1};
       float[] newProps1 = {newSurvive, newProficiency, newHeadshot, newDamage1, newFireRate1};
 
-      weaponBars.SetProp (oldProps1, newProps1);
+      mercenaryBars.SetProp (oldProps1, newProps1);
 
       break;
     case TAG_BUY_EXTRA:
@@ -556,7 +556,7 @@ public class MessageBox : MonoBehaviour
       } else {
         Profile.UpdateGold (-money);
       }
-      Profile.additional_count [itemIndex] += 2;
+      Profile.additional_count [itemIndex] += itemIndex < 3 ? 1 : 2;
       Profile.UpdateAddition ();
       Menu.INSTANCE.shopMenu.ExtraBuyEnd ();
       break;

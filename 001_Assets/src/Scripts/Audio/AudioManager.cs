@@ -127,9 +127,15 @@ public class AudioManager : MonoBehaviour
 		GameObject.DontDestroyOnLoad (go);
 	
 		AudioSource source = go.AddComponent<AudioSource> ();
-		source.clip = ClipManager.GetClip (clipName);
+		AudioClip clip = ClipManager.GetClip (clipName);
+		if (clip == null) {
+			Debug.Log ("no clip " + clipName);
+			GameObject.Destroy (go);
+			return null;
+		}
+		source.clip = clip;
 		source.volume = volume;
-		source.pitch = 1;
+		source.pitch = pitch;
 		source.loop = loop;
 	
 		source.Play ();
@@ -204,7 +210,7 @@ public class AudioManager : MonoBehaviour
 		source.clip = clip;
 		source.volume = volume;
 		
-		source.pitch = 1;
+		source.pitch = pitch;
 		source.loop = loop;
 		source.Play ();
 	
@@ -228,7 +234,13 @@ public class AudioManager : MonoBehaviour
 		GameObject.DontDestroyOnLoad (go);
 	
 		AudioSource source = go.AddComponent<AudioSource> ();
-		source.clip = ClipManager.GetClip (clipName);
+		AudioClip clip = ClipManager.GetClip (clipName);
+		if (clip == null) {
+			Debug.Log ("no clip " + clipName);
+			GameObject.Destroy (go);
+			return null;
+		}
+		source.clip = clip;
 		source.volume = volume;
 		source.pitch = pitch;
 		source.loop = loop;

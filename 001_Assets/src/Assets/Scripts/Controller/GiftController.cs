@@ -9,6 +9,8 @@ public class GiftController : MonoBehaviour
 
     private Gift gift;
 
+    private string objectName;
+
     private AndroidJavaObject _currentActivity;
 
     private AndroidJavaObject currentActivity
@@ -48,12 +50,13 @@ public class GiftController : MonoBehaviour
 
     public void Show()
     {
+        objectName = gameObject.name;
         currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(ShowInputBox));
     }
 
     private void ShowInputBox()
     {
-        inputbox.CallStatic("Show", currentActivity, gameObject.name);
+        inputbox.CallStatic("Show", currentActivity, objectName);
     }
 
     private void RequestGift(string code)

@@ -12,6 +12,7 @@ public class InGameBuyGrenadeBlood : MonoBehaviour {
 	TweenLabelNumber[] tweenLabelNumber;
     void Update()
     {
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.A))
         {
             Show();
@@ -20,6 +21,7 @@ public class InGameBuyGrenadeBlood : MonoBehaviour {
         {
             Hide();
         }
+#endif
     }
 
     void Awake()

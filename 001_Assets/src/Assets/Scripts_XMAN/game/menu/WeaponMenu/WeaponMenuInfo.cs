@@ -243,6 +243,9 @@ public class WeaponMenuInfo : MonoBehaviour
 			levelLabel.text = "最大";
 			ammoLabel.text = left + "/" + right;
 			
+			levelIconSprite.alpha = 1;
+			ammoIconSprite.alpha = 1;
+			
 			ammoButton.SetEnabled(true);
 			ammoCostLabel.text = bulletPrice + "C";
 			

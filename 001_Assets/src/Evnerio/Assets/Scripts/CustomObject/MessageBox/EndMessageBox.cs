@@ -165,6 +165,12 @@ public class EndMessageBox : MonoBehaviour {
 		additionTip.SetActive(false);
 		weaponTip.SetActive(false);
 		mercenaryTip.SetActive(false);
+		for (int i = 0; i < additionIcons.Length; ++i){
+			additionIcons[i].SetActive(false);
+		}
+		for (int i = 0; i < mercenarys.Length; ++i){
+			mercenarys[i].SetActive(false);
+		}
 		switch(tipType){
 		case CTipType.Addition:
 		{

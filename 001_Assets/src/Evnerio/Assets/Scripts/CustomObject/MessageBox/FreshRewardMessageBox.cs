@@ -7,6 +7,8 @@ public class FreshRewardMessageBox : MonoBehaviour {
 	public TweenUIPanel panelTweener;
 	public TweenScale scaleTweener;
 	
+	private bool confirmed;
+	
 	void Awake(){
 		INSTANCE = this;
 		gameObject.SetActive(false);
@@ -14,6 +16,7 @@ public class FreshRewardMessageBox : MonoBehaviour {
 	
 	public void Show(){
 		gameObject.SetActive(true);
+		confirmed = false;
 		AudioManager.INSTANCE.Play("toast");
 		ResetFactor();
 		panelTweener.Play(true);
@@ -33,6 +36,9 @@ public class FreshRewardMessageBox : MonoBehaviour {
 	}
 	
 	private void Confirm(){
+		if (confirmed)
+			return;
+		confirmed = true;
 		Profile.grenadeNum += 3;
 		Profile.bloodboxNum += 3;
 		Profile.UpdateCash(5000);

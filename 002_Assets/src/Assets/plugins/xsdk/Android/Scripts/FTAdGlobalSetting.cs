@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
+using System.Globalization;
 
 namespace Lantevan.BannerAd
 {
@@ -81,14 +82,14 @@ namespace Lantevan.BannerAd
 					ParseLine1( lines[0]);
 					_admobID = lines[2].Split( separator3,System.StringSplitOptions.RemoveEmptyEntries )[1].Trim (); 
 					//line4 : dist of offerwall
-					_offerwallTapjoyPer = float.Parse( lines[3].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[0] );
-					_offerwallSPonsorPer = float.Parse( lines[3].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[1] );
+					_offerwallTapjoyPer = float.Parse( lines[3].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[0], CultureInfo.InvariantCulture );
+					_offerwallSPonsorPer = float.Parse( lines[3].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[1], CultureInfo.InvariantCulture );
 					//line5 : custom_payload
 					_customPayload = lines[4].Trim();
 					//line6 : dist of feture ad
-					_featureAdPer = float.Parse( lines[5].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[0] );
-					_chartboostPer = float.Parse( lines[5].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[1] );
-					_applovinPer = float.Parse( lines[5].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[2] );
+					_featureAdPer = float.Parse( lines[5].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[0], CultureInfo.InvariantCulture );
+					_chartboostPer = float.Parse( lines[5].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[1], CultureInfo.InvariantCulture );
+					_applovinPer = float.Parse( lines[5].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[2], CultureInfo.InvariantCulture );
 					//line8 : weight of video
 					videoWeight = lines[7];
 				}

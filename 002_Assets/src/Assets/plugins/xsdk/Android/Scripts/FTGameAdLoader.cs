@@ -162,6 +162,7 @@ public static class FTGameAdLoader
                                                                 ad.gameName,
                                                                 isBannerBar));
 				}
+				www.Dispose();
 			}
 			else
 			{
@@ -183,6 +184,7 @@ public static class FTGameAdLoader
 	                                                                isBannerBar));
 					System.IO.File.WriteAllBytes(GameAdCache.CACHE_ICON_ROOT + fileName,www1.bytes);
 				}
+				www1.Dispose();
 			}
             // next one
             currentAdCount ++;

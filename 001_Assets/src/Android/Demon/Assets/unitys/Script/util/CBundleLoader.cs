@@ -22,6 +22,7 @@ public class CBundleLoader : MonoBehaviour {
 		yield return www;
 		if (www.error != null) {
 			Debug.LogError("Bundle " + item.name + " load error: " + www.error);
+			www.Dispose();
 		} else {
 			Type type = item.type == CBundleType.Texture2D ? typeof(Texture2D) : typeof(GameObject);
 			for (int i = 0; i < item.allContains.Length; i++) {
