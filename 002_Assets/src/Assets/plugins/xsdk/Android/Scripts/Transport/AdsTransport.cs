@@ -37,7 +37,6 @@ namespace Lantevan.Transport
 				+ "&lang=" + Escape(remote.language) + "&gid=" + Escape(remote.gid) + "&did=" + Escape(remote.deviceId) + "&os=" + remote.os);
 			yield return www;
 			ad = Parse<AdsPackage>(www);
-			www.Dispose();
 		}
 
 		private static IEnumerator RoutineGetGift(GiftRemote remote)
@@ -46,7 +45,6 @@ namespace Lantevan.Transport
 				+ "&code=" + Escape(remote.code));
 			yield return www;
 			gift = Parse<Gift>(www);
-			www.Dispose();
 		}
 
 		private static string Escape(string value)
