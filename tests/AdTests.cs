@@ -7,7 +7,7 @@ using Lantevan.BannerAd;
 using UnityEngine;
 using Xunit;
 
-// Job 19: feature and banner ads from the ad server stand-in.
+// Feature and banner ads from the ad server stand-in.
 public class AdTests : IDisposable {
 	const string Zombie = "com.lantevan.zombiecity", Tower = "com.lantevan.towerdefense", Sniper = "com.lantevan.sniperking";
 	GameServer server;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 and 4: daily login bonus (day counting across runs) and daily tasks.
+// Daily login bonus (day counting across runs) and daily tasks.
 public class DailyTests {
 	const string T = "Menu/DailyTaskMenu/";
 

@@ -4,7 +4,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// Job 20: visual effects and small widgets, as the running menu and game scenes compute them.
+// Visual effects and small widgets, as the running menu and game scenes compute them.
 public class EffectTests {
 	static Transform T(string path) {
 		return TestGame.Find(path).transform;

@@ -3,7 +3,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Job 5: gift codes through the input box and Lantevan.Transport to the game server stand-in.
+// Gift codes through the input box and Lantevan.Transport to the game server stand-in.
 public class GiftTests : IDisposable {
 	readonly GameServer server = new GameServer();
 

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 15 (in-game buying) and 16 (in-game panels and effects) and the in-game rules they rest on.
+// In-game buying, in-game panels and effects, and the in-game rules they rest on.
 public class InGameTests {
 	const string UI = "InGameRoot/InGameUI/", Item = UI + "BuyPanel/Items/", Box = "MessageBox/Box/",
 		End = "InGameRoot/EndMessageBox/Box/", Talk = "InGameRoot/CommonPanel/";

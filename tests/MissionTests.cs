@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 10 (mission globe) and StageData.Check's timed-mission rule.
+// The mission globe and StageData.Check's timed-mission rule.
 public class MissionTests {
 	const string P = "Menu/MissionMenu/Points/Point", Info = "Menu/MissionMenu/Info";
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 (ready menu) and 12 (more menu); the medal boxes (Profile.additional_isEquiped / additional_toEquip_index),
+// The ready menu and the more menu; the medal boxes (Profile.additional_isEquiped / additional_toEquip_index),
 // locked items and the ready menu's purchases.
 public class ReadyTests {
 	const string R = "Menu/ReadyMenu/";

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 17 (asset bundles and resources) and job 18 (audio).
+// Asset bundles, resources and audio.
 public class ResourceTests {
 	// the manager is a singleton: load whatever another test queued, then drop everything
 	static CBundleResourcesManager Fresh() {

@@ -27,7 +27,7 @@ public static class Visit {
 	}
 }
 
-// Jobs 6 (gift packages) and 7 (shop), and the shop's rules: gold shortfall, one-time and locked additions, bank billing.
+// Gift packages and the shop, and the shop's rules: gold shortfall, one-time and locked additions, bank billing.
 public class ShopTests {
 	const string S = "Menu/ShopMenu/";
 

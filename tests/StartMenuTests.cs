@@ -16,7 +16,7 @@ public static class Boot {
 	}
 }
 
-// Jobs 1 and 2: start, menu navigation, settings.
+// Start, menu navigation, settings.
 public class StartMenuTests {
 	public StartMenuTests() {
 		TestGame.Reset();

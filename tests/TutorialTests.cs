@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 (message boxes) and 14 (tutorial and help hints).
+// Message boxes, the tutorial and help hints.
 public class TutorialTests {
 	const string Box = "MessageBox/Box/";
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 21: the 002 Utils library.
+// The Utils library.
 public class UtilsTests {
 	public class Probe : MonoBehaviour {
 		public int pings;
