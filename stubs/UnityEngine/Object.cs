@@ -230,8 +230,3 @@ namespace UnityEngine {
 		public RequireComponent(Type requiredComponent) { this.requiredComponent = requiredComponent; }
 	}
 }
-
-namespace UnityEngine.UI {
-	static class Namespace {
-	}
-}
