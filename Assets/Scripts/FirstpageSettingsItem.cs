@@ -238,10 +238,10 @@ public class FirstpageSettingsItem : MonoBehaviour {
 			MailUtil.SendMail();
 			break;
 		case SettingType.HELP:
-			MessageBox.INSTANCE.Show(127, 1, 1, 1);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_GAME_INFO, 1, 1, 1);
 			break;
 		case SettingType.FACEBOOK:
-			MessageBox.INSTANCE.Show(126, 1, 1, 1);
+			MessageBox.INSTANCE.Show(MessageBox.TAG_CONTACT_US, 1, 1, 1);
 			break;
 		}
 	}

@@ -8,7 +8,7 @@ public class DailyTaskMenuController : MonoBehaviour
 
         Menu.SetTouchable(false);
 
-        Menu.targetMenu = 0;
+        Menu.targetMenu = MenuIndex.START;
 
         Menu.INSTANCE.dailytaskMenu.Hide();
     }

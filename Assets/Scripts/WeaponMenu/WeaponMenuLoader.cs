@@ -59,13 +59,13 @@ public class WeaponMenuLoader : MonoBehaviour {
 		#region load
 		public void Load ()
 		{	
-				AssetBundle b = AssetBundleStorer.Get (BundleName);
-				if (b == null) {
+				AssetBundle bundle = AssetBundleStorer.Get (BundleName);
+				if (bundle == null) {
 						AssetBundleLoader loader = AssetBundleLoader.GetLoader (BundleName);
 						loader.loadEnd += BundleLoadEnd;
 						loader.Load ();
 				} else {
-						BundleLoadEnd (b);
+						BundleLoadEnd (bundle);
 				}
 		}
 	
@@ -78,7 +78,7 @@ public class WeaponMenuLoader : MonoBehaviour {
 		}
 		#endregion
 		#region instantiation
-		private float scale = (float)Screen.width / (float)Screen.height / 1.6f;
+		private float scale = (float)Screen.width / (float)Screen.height / fixedRatio;
 		
 		public void StartInstantiate ()
 		{

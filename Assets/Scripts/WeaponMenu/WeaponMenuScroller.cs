@@ -44,7 +44,7 @@ public class WeaponMenuScroller : MonoBehaviour {
 		tweener.toRange = newRange;
 		tweener.ResetFactor ();
 		tweener.ResetStart ();
-		tweener.duration = 0.5f;
+		tweener.duration = timeDuration;
 		tweener.method = UITweener.Method.EaseInOut;
 		tweener.style = UITweener.Style.Once;
 		tweener.Play (true);

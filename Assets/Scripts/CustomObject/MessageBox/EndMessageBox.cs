@@ -188,8 +188,8 @@ public class EndMessageBox : MonoBehaviour {
 			else
 				Constants.SHOP_CHECKED_INDEX[0] = 1;
 
-			Menu.targetMenu = 2;
-			Menu.nowMenu = 2;
+			Menu.targetMenu = MenuIndex.SHOP;
+			Menu.nowMenu = MenuIndex.SHOP;
 			
 
 		}
@@ -211,8 +211,8 @@ public class EndMessageBox : MonoBehaviour {
 
 		
 			Constants.MERCENARY_CHECKED_INDEX = index;
-			Menu.targetMenu = 3;
-			Menu.nowMenu = 3;
+			Menu.targetMenu = MenuIndex.MERCENARY;
+			Menu.nowMenu = MenuIndex.MERCENARY;
 		}
 			break;
 		case CTipType.Weapon:
@@ -234,8 +234,8 @@ public class EndMessageBox : MonoBehaviour {
 				weaponLabel.text = "升级你的武器吧，少年!";
 		
 			Constants.WEAPONMENU_SELECTED[0] = index;
-			Menu.targetMenu = 4;
-			Menu.nowMenu = 4;
+			Menu.targetMenu = MenuIndex.PRIMITIVE_WEAPON;
+			Menu.nowMenu = MenuIndex.PRIMITIVE_WEAPON;
 		}
 			break;
 		}
@@ -334,7 +334,7 @@ public class EndMessageBox : MonoBehaviour {
 		if (isHiding){
 			return;
 		}
-		Menu.targetMenu = 0;
+		Menu.targetMenu = MenuIndex.START;
 		Confirm();
 		Hide();
 		AudioManager.INSTANCE.Play("blue_btn");

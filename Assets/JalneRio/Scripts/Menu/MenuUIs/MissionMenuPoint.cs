@@ -150,7 +150,7 @@ public class MissionMenuPoint : MonoBehaviour {
 		StageDataManager.selectData = stageData;
 		
 		HelpController.Hide(HelpType.FPRANDOM);
-		if(!Profile.helpShown[8]){
+		if(!Profile.helpShown[(int)HelpType.FPMissionAccept]){
 			HelpController.Show(HelpType.FPMissionAccept);
 		}
 	}

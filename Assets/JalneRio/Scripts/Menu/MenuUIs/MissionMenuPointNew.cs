@@ -135,7 +135,7 @@ public class MissionMenuPointNew : MonoBehaviour {
 		StageDataManager.selectData = stageData;
 		
 		HelpController.Hide(HelpType.FPRANDOM);
-		if(!Profile.helpShown[8]){
+		if(!Profile.helpShown[(int)HelpType.FPMissionAccept]){
 			HelpController.Show(HelpType.FPMissionAccept);
 		}
 	}
