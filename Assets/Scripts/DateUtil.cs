@@ -16,7 +16,7 @@ public class  DateUtil {
 			PlayerPrefs.SetString ("lastDate", now.ToString());
 			return;
 		}
-		var yeasterday1 = now.AddDays(-1);
+		var yesterday = now.AddDays(-1);
 		var lastDate = DateTime.Parse(PlayerPrefs.GetString("lastDate"));
 
 		if(!isSameDay(lastDate, now)) {
@@ -34,7 +34,7 @@ public class  DateUtil {
 			Profile.todayVideoDailyTaskWatched = false;
 			Profile.todayOfferwallDailyTaskFinished = false;
 			Profile.UpdateDailyTask();	
-			if(isSameDay(yeasterday1, lastDate)) {
+			if(isSameDay(yesterday, lastDate)) {
 				Profile.currentDay = Profile.currentDay + 1;
 				Profile.UpdateExp();
 			} else {

@@ -34,10 +34,10 @@ public class AssetBundleStorer {
 	
 		public static void ReleaseForced(string name){
 				if(dict.ContainsKey(name)){
-						AssetBundle b = dict[name].bundle;						
+						AssetBundle bundle = dict[name].bundle;						
 						dict.Remove(name);
 						
-						b.Unload(true);
+						bundle.Unload(true);
 				}
 		}
 	

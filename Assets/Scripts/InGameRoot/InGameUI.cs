@@ -31,9 +31,9 @@ public class InGameUI : MonoBehaviour {
 		UICamera.RemoveTouch(2);
 	}
 
-    public void SetClick(bool tag)
+    public void SetClick(bool clickable)
     {
-        UICoverObject.SetActive(!tag);
+        UICoverObject.SetActive(!clickable);
     }
 	
     public InGameState inGameMenuState = InGameState.Game;

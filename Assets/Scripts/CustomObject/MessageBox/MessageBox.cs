@@ -105,9 +105,9 @@ public class MessageBox : MonoBehaviour
         moneyLabel.text = "[ff4444]" + money + " [abe3ff]G";
       }
 		
-      string carrency = type == TYPE_CASH ? "绿币" : "金币";
-      titleLabel.text = carrency + "不足";
-      introLabel.text = "你没有足够的" + carrency + ".\n确认购买更多?";
+      string currency = type == TYPE_CASH ? "绿币" : "金币";
+      titleLabel.text = currency + "不足";
+      introLabel.text = "你没有足够的" + currency + ".\n确认购买更多?";
       break;
     case TAG_BUY_WEAPON:
       SetTypeBuy ();
@@ -119,9 +119,9 @@ public class MessageBox : MonoBehaviour
     case TAG_UPGRADE_WEAPON:
       SetTypeWeaponUpgrade ();
       SetMoney ();
-      string gunName1 = Constants.WEAPON_NAMES [itemIndex];
-      titleLabel.text = "升级" + gunName1.ToLower ();
-      introLabel.text = "确认升级[ffff00]" + gunName1 + "[abe3ff]? 升级这把武器将花费";
+      string upgradeGunName = Constants.WEAPON_NAMES [itemIndex];
+      titleLabel.text = "升级" + upgradeGunName.ToLower ();
+      introLabel.text = "确认升级[ffff00]" + upgradeGunName + "[abe3ff]? 升级这把武器将花费";
 
       int oldLevel = GunData.GetGunLevel (itemIndex);
       int newLevel = oldLevel + 1;
@@ -156,31 +156,31 @@ public class MessageBox : MonoBehaviour
     case TAG_UPGRADE_MERCENARY:
       SetTypeMercenaryUpgrade ();
       SetMoney ();
-      string mercenaryName1 = Constants.MERCENARY_NAMES [itemIndex];
+      string upgradeMercenaryName = Constants.MERCENARY_NAMES [itemIndex];
       titleLabel.text = "升级";
-      introLabel.text = "确认升级[ffff00]" + mercenaryName1 + "[abe3ff]? 升级这个士兵将花费";
+      introLabel.text = "确认升级[ffff00]" + upgradeMercenaryName + "[abe3ff]? 升级这个士兵将花费";
 
-      int oldLevel1 = Profile.mercenary_level [itemIndex];
-      int newLevel1 = oldLevel1 + 1;
-      CMercenaryProperty oldProp1 = BaseGameData.INSTANCE ().mercenary.property (itemIndex, oldLevel1);
-      CMercenaryProperty newProp1 = BaseGameData.INSTANCE ().mercenary.property (itemIndex, newLevel1);
+      int oldMercenaryLevel = Profile.mercenary_level [itemIndex];
+      int newMercenaryLevel = oldMercenaryLevel + 1;
+      CMercenaryProperty oldMercenaryProp = BaseGameData.INSTANCE ().mercenary.property (itemIndex, oldMercenaryLevel);
+      CMercenaryProperty newMercenaryProp = BaseGameData.INSTANCE ().mercenary.property (itemIndex, newMercenaryLevel);
 
-      float oldSurvive = oldProp1.survive / 200f;
-      float oldProficiency = (oldProp1.proficiency - 37.5f) / 58.5f;
-      float oldHeadshot = oldProp1.headShot / 22f;
-      float oldDamage1 = Mathf.Pow (oldProp1.damage, 0.7f) / Mathf.Pow (765, 0.7f);
-      float oldFireRate1 = 150f / oldProp1.frate;
+      float oldSurvive = oldMercenaryProp.survive / 200f;
+      float oldProficiency = (oldMercenaryProp.proficiency - 37.5f) / 58.5f;
+      float oldHeadshot = oldMercenaryProp.headShot / 22f;
+      float oldMercenaryDamage = Mathf.Pow (oldMercenaryProp.damage, 0.7f) / Mathf.Pow (765, 0.7f);
+      float oldMercenaryFireRate = 150f / oldMercenaryProp.frate;
 
-      float newSurvive = newProp1.survive / 200f;
-      float newProficiency = (newProp1.proficiency - 37.5f) / 58.5f;
-      float newHeadshot = newProp1.headShot / 22f;
-      float newDamage1 = Mathf.Pow (newProp1.damage, 0.7f) / Mathf.Pow (765, 0.7f);
-      float newFireRate1 = 150f / newProp1.frate;
+      float newSurvive = newMercenaryProp.survive / 200f;
+      float newProficiency = (newMercenaryProp.proficiency - 37.5f) / 58.5f;
+      float newHeadshot = newMercenaryProp.headShot / 22f;
+      float newMercenaryDamage = Mathf.Pow (newMercenaryProp.damage, 0.7f) / Mathf.Pow (765, 0.7f);
+      float newMercenaryFireRate = 150f / newMercenaryProp.frate;
 
-      float[] oldProps1 = {oldSurvive, oldProficiency, oldHeadshot, oldDamage1, oldFireRate1};
-      float[] newProps1 = {newSurvive, newProficiency, newHeadshot, newDamage1, newFireRate1};
+      float[] oldMercenaryProps = {oldSurvive, oldProficiency, oldHeadshot, oldMercenaryDamage, oldMercenaryFireRate};
+      float[] newMercenaryProps = {newSurvive, newProficiency, newHeadshot, newMercenaryDamage, newMercenaryFireRate};
 
-      mercenaryBars.SetProp (oldProps1, newProps1);
+      mercenaryBars.SetProp (oldMercenaryProps, newMercenaryProps);
 
       break;
     case TAG_BUY_EXTRA:
@@ -258,9 +258,9 @@ public class MessageBox : MonoBehaviour
     case TAG_BUY_READY_EXTRA:
       SetTypeBuy ();
       SetMoney ();
-      string additionName1 = Constants.ADDITION_NAME [itemIndex];
+      string readyAdditionName = Constants.ADDITION_NAME [itemIndex];
       titleLabel.text = "购买加成";
-      introLabel.text = "确认购买[ffff00]1个" + additionName1 + "[abe3ff]? 购买加成将花费" + ReadyMenuMedals.infoAdd;
+      introLabel.text = "确认购买[ffff00]1个" + readyAdditionName + "[abe3ff]? 购买加成将花费" + ReadyMenuMedals.infoAdd;
       break;
     case TAG_BUY_NEW_EXTRA_BOX:
       SetTypeBuy ();
@@ -271,29 +271,29 @@ public class MessageBox : MonoBehaviour
     case TAG_BUY_ITEM_INGAME:
       SetTypeBuy ();
       SetMoney ();
-      string itemName1 = String.Empty;
+      string inGameItemName = String.Empty;
       switch (itemIndex) {
       case 0:
-        itemName1 = "1个智能手雷";
+        inGameItemName = "1个智能手雷";
         break;
       case 1:
-        itemName1 = "1瓶补血剂";
+        inGameItemName = "1瓶补血剂";
         break;
       case 2:
-        itemName1 = "5个智能手雷";
+        inGameItemName = "5个智能手雷";
         break;
       case 3:
-        itemName1 = "5瓶补血剂";
+        inGameItemName = "5瓶补血剂";
         break;
       case 4:
-        itemName1 = "3个智能手雷和3瓶补血剂";
+        inGameItemName = "3个智能手雷和3瓶补血剂";
         break;
       case 5:
-        itemName1 = "10个智能手雷和10瓶补血剂";
+        inGameItemName = "10个智能手雷和10瓶补血剂";
         break;
       }
       titleLabel.text = "购买道具";
-      introLabel.text = "确认购买[ffff00]" + itemName1 + "[abe3ff]? 购买这些道具将花费";
+      introLabel.text = "确认购买[ffff00]" + inGameItemName + "[abe3ff]? 购买这些道具将花费";
       break;
     case TAG_OFFERWALL_FINISHED:
       SetTypeConfirm ();
@@ -403,9 +403,9 @@ public class MessageBox : MonoBehaviour
         moneyLabel.text = "[ff4444]" + money + " [abe3ff]G";
       }
 
-      string carrency1 = type == TYPE_CASH ? "绿币" : "金币";
-      titleLabel.text = carrency1 + "不足";
-      introLabel.text = "你没有足够的" + carrency1 + ".\n";
+      string inGameCurrency = type == TYPE_CASH ? "绿币" : "金币";
+      titleLabel.text = inGameCurrency + "不足";
+      introLabel.text = "你没有足够的" + inGameCurrency + ".\n";
       break;
     case TAG_UNLOCK_MERCENARY:
       SetTypeConfirmWithClose ();
@@ -421,9 +421,9 @@ public class MessageBox : MonoBehaviour
         moneyLabel.text = "[ff4444]" + money + " [abe3ff]G";
       }
 
-      string carrency11 = type == TYPE_CASH ? "绿币" : "金币";
-      titleLabel.text = carrency11 + "不足";
-      introLabel.text = "你没有足够的" + carrency11 + "来解锁加成栏.\n确认购买更多" + carrency11 + "?";
+      string equipBoxCurrency = type == TYPE_CASH ? "绿币" : "金币";
+      titleLabel.text = equipBoxCurrency + "不足";
+      introLabel.text = "你没有足够的" + equipBoxCurrency + "来解锁加成栏.\n确认购买更多" + equipBoxCurrency + "?";
       break;
     case TAG_EQUIP_BOX_FULL:
       SetTypeConfirm ();
@@ -495,15 +495,14 @@ public class MessageBox : MonoBehaviour
     case TAG_NOT_ENOUGH_MONEY:
     case TAG_NOT_ENOUGH_MONEY_BUY_EQUIP_BOX:
       int menuNow = Menu.nowMenu;
-      if (menuNow == 2) {
-        int shopChecked = Constants.SHOP_CHECKED_TYPE;
-        if (shopChecked != 2) {
+      if (menuNow == MenuIndex.SHOP) {
+        if (Constants.SHOP_CHECKED_TYPE != 2) {
           Menu.INSTANCE.shopMenu.SetCheckedType (2);
           Menu.INSTANCE.shopMenu.ShowItems (2, Constants.SHOP_CHECKED_INDEX [2], true);
         }
       } else {
         Menu.SetTouchable (false);
-        Menu.targetMenu = 2;
+        Menu.targetMenu = MenuIndex.SHOP;
         Constants.SHOP_CHECKED_TYPE = 2;
         if (type == TYPE_CASH) {
           Constants.SHOP_CHECKED_INDEX [2] = 0;
@@ -681,18 +680,17 @@ public class MessageBox : MonoBehaviour
       if (Menu.INSTANCE.firstPurchaseMenu.gameObject.activeInHierarchy || Menu.INSTANCE.dailyBonusMenu.gameObject.activeInHierarchy) {
         return;
       }
-      int menuNow1 = Menu.nowMenu;
-      if (menuNow1 == 2) {
-        int shopChecked1 = Constants.SHOP_CHECKED_TYPE;
-        if (shopChecked1 != 2) {
+      int discountMenuNow = Menu.nowMenu;
+      if (discountMenuNow == MenuIndex.SHOP) {
+        if (Constants.SHOP_CHECKED_TYPE != 2) {
           Menu.INSTANCE.shopMenu.SetCheckedType (2);
           Menu.INSTANCE.shopMenu.ShowItems (2, Constants.SHOP_CHECKED_INDEX [2], true);
         }
       } else {
         Menu.SetTouchable (false);
-        Menu.targetMenu = 2;
+        Menu.targetMenu = MenuIndex.SHOP;
         Constants.SHOP_CHECKED_TYPE = 2;
-        Menu.INSTANCE.GetMenu (menuNow1).Hide ();
+        Menu.INSTANCE.GetMenu (discountMenuNow).Hide ();
       }
       break;
     case TAG_BUY_ITEM_INGAME:
@@ -940,9 +938,9 @@ public class MessageBox : MonoBehaviour
     }
   }
 
-  public void Show (int tag, int type, int money, int itemIndex, GameObject object1)
+  public void Show (int tag, int type, int money, int itemIndex, GameObject messageObject)
   {
-    this.messageObject = object1;
+    this.messageObject = messageObject;
     this.camObj.SetActive (true);
     this.isHiding = false;
 

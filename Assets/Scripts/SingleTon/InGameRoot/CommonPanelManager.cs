@@ -22,9 +22,9 @@ public class CommonPanelManager : MonoBehaviour
     void Start()
     {
     }
-    public void SetVisible(bool tag)
+    public void SetVisible(bool visible)
     {
-        if (tag)
+        if (visible)
         {
             if (!this.gameObject.activeInHierarchy)
             { 
@@ -39,13 +39,13 @@ public class CommonPanelManager : MonoBehaviour
             }
         }
     }
-    public void SetButtonVisible(bool tag)
+    public void SetButtonVisible(bool visible)
     {
-        button.SetActive(tag);
+        button.SetActive(visible);
     }
-    public void SetCanClick(bool tag)
+    public void SetCanClick(bool canClick)
     {
-        buttonCollider.enabled = tag;
+        buttonCollider.enabled = canClick;
     }
     private void Update()
     {
@@ -70,9 +70,9 @@ public class CommonPanelManager : MonoBehaviour
         labelName.text = string.Empty;
         label.text = text;
     }
-	public void SetCoverVisible(bool tag)
+	public void SetCoverVisible(bool visible)
 	{
-		bottomObject.SetActive(tag);
+		bottomObject.SetActive(visible);
 
 	}
 

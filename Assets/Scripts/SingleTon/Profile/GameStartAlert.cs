@@ -14,10 +14,10 @@ public class GameStartAlert : MonoBehaviour {
 	void Update () {
 	
 	}
-    public void Show(System.Action tendLis)
+    public void Show(System.Action endListener)
     {
         gameObject.SetActive(true);
-        endLis = tendLis;
+        endLis = endListener;
         scale = Helper.GetComponents<TweenScale>(gameObject);
         float maxDelay = 1f;
         for (int i = 0; i < scale.Length; i++)

@@ -122,10 +122,10 @@ public class CBundleResourcesManager
 		GameObject gun = target;
 		
 		
-		Renderer[] rens = gun.GetComponentsInChildren<Renderer>();
+		Renderer[] renderers = gun.GetComponentsInChildren<Renderer>();
 		
-		Shader adds = Shader.Find("Mobile/BRDFLit (Supports Backlight)");
-		Material mt = new Material(adds);
+		Shader brdfShader = Shader.Find("Mobile/BRDFLit (Supports Backlight)");
+		Material brdfMaterial = new Material(brdfShader);
 		if (Shader.Find ("Unlit/Texture") == null) {
 			CAndroidDebuger.Log("Unlit/Texture");
 		}
@@ -136,58 +136,58 @@ public class CBundleResourcesManager
 		Material gunFireMaterial = new Material (Shader.Find("Particles/Additive"));
 		gunFireMaterial.SetTexture("_MainTex",gunFireTexture);
 		
-		for (int i=0;i<rens.Length;i++)	{
+		for (int i=0;i<renderers.Length;i++)	{
 			
-			if(rens[i].name == "handleft" || rens[i].name == "handright")
+			if(renderers[i].name == "handleft" || renderers[i].name == "handright")
 			{
-				rens[i].material = handMaterial;
+				renderers[i].material = handMaterial;
 			}
-			else if (rens[i].name == "gunFire")
+			else if (renderers[i].name == "gunFire")
 			{
-				rens[i].material = gunFireMaterial;
+				renderers[i].material = gunFireMaterial;
 			}
-			else if(rens[i].name == "weapon")
+			else if(renderers[i].name == "weapon")
 			{
-				Material mm = rens[i].material;
+				Material sourceMaterial = renderers[i].material;
 				
-				Texture tt = mm.GetTexture("_MainTex");
+				Texture mainTexture = sourceMaterial.GetTexture("_MainTex");
 				
-				mt.SetTexture("_MainTex",tt);
-				mt.SetTexture("_BRDFTex",BRDFTexture);
-				mt.SetFloat("_Influence",mm.GetFloat("_Influence"));
-				rens[i].material = mt;
+				brdfMaterial.SetTexture("_MainTex",mainTexture);
+				brdfMaterial.SetTexture("_BRDFTex",BRDFTexture);
+				brdfMaterial.SetFloat("_Influence",sourceMaterial.GetFloat("_Influence"));
+				renderers[i].material = brdfMaterial;
 			}
-			else if (rens[i].name == "gunSmoke")
+			else if (renderers[i].name == "gunSmoke")
 			{
 			}
 			else{
-				rens[i].material = mt;
+				renderers[i].material = brdfMaterial;
 			}
 		}
 
 		//火焰材质
-		Material m1  = new Material (Shader.Find("Particles/Additive"));
-		m1.SetTexture("_MainTex",gunFireParticleTexture);
+		Material fireParticleMaterial  = new Material (Shader.Find("Particles/Additive"));
+		fireParticleMaterial.SetTexture("_MainTex",gunFireParticleTexture);
 		//焰材质
-		Material m2  = new Material (Shader.Find("Particles/Additive"));
-		m2.SetTexture("_MainTex",fireGunTexture);
+		Material fireGunMaterial  = new Material (Shader.Find("Particles/Additive"));
+		fireGunMaterial.SetTexture("_MainTex",fireGunTexture);
 		
-		Component[] comp= Helper.GetComponents(gun, typeof(ParticleSystem));
-		ParticleSystem[] pss = new ParticleSystem[2];
+		Component[] particleComponents= Helper.GetComponents(gun, typeof(ParticleSystem));
+		ParticleSystem[] infernoParticles = new ParticleSystem[2];
 		int pindex = 0;
 		ParticleSystem singleParticle = null;
-		for (int i =0;i<comp.Length;i++)
+		for (int i =0;i<particleComponents.Length;i++)
 		{
-			if(comp[i].name == "FireGunEffect")
+			if(particleComponents[i].name == "FireGunEffect")
 			{
-				(comp[i] as ParticleSystem).renderer.material = m2;
-				pss[pindex] = comp[i] as ParticleSystem;
+				(particleComponents[i] as ParticleSystem).renderer.material = fireGunMaterial;
+				infernoParticles[pindex] = particleComponents[i] as ParticleSystem;
 				pindex ++;
-			} else if (comp[i].name == "gunfireparticle")
+			} else if (particleComponents[i].name == "gunfireparticle")
 			{
-				(comp[i] as ParticleSystem).renderer.material = m1;
+				(particleComponents[i] as ParticleSystem).renderer.material = fireParticleMaterial;
 				
-				singleParticle = comp[i] as ParticleSystem;
+				singleParticle = particleComponents[i] as ParticleSystem;
 			}
 		}
 		
@@ -215,19 +215,19 @@ public class CBundleResourcesManager
 		
 		GunController controller = gun.transform.GetChild(0).gameObject.AddComponent<GunController>();
 		if (pindex >= 2) {
-			ParticleSystem p1 = pss[0];
-			ParticleSystem p2 = pss[1];
+			ParticleSystem p1 = infernoParticles[0];
+			ParticleSystem p2 = infernoParticles[1];
 			if(p1.gravityModifier >= 0){
-				pss[0] = p2;
-				pss[1] =p1;
-				pss[0].Clear();
-				pss[1].Clear();
-				pss[0].playOnAwake = false;
-				pss[1].playOnAwake = false;
-				pss[0].Stop();
-				pss[1].Stop();
+				infernoParticles[0] = p2;
+				infernoParticles[1] =p1;
+				infernoParticles[0].Clear();
+				infernoParticles[1].Clear();
+				infernoParticles[0].playOnAwake = false;
+				infernoParticles[1].playOnAwake = false;
+				infernoParticles[0].Stop();
+				infernoParticles[1].Stop();
 			}
-			controller.infernoParticles = pss;
+			controller.infernoParticles = infernoParticles;
 		}
 
 		singleParticle.playOnAwake = false;
@@ -235,10 +235,10 @@ public class CBundleResourcesManager
 		controller.gunFireParticle = singleParticle;
 		
 		ParticleSystem smoke_particle = Helper.GetComponent(gun, "gunSmoke",typeof(ParticleSystem)) as ParticleSystem;
-		Material mmm  = new Material (Shader.Find("Particles/Additive"));
-		mmm.SetTexture("_MainTex",gunSmokeTexture);
+		Material smokeMaterial  = new Material (Shader.Find("Particles/Additive"));
+		smokeMaterial.SetTexture("_MainTex",gunSmokeTexture);
 		
-		smoke_particle.renderer.sharedMaterial = mmm;
+		smoke_particle.renderer.sharedMaterial = smokeMaterial;
 		
 		return target;
 	}

@@ -16,19 +16,19 @@ public class ZombieNameTypeCollection
 	}
 	private ZombieNameTypeCollection ()
 	{
-		ZombieNameTypeItem b1 = new ZombieNameTypeItem (EnemyType.Burster, "burster");
-		ZombieNameTypeItem b2 = new ZombieNameTypeItem (EnemyType.Goliath, "goliath");
-		ZombieNameTypeItem b3 = new ZombieNameTypeItem (EnemyType.Hellion, "hellion");
-		ZombieNameTypeItem b4 = new ZombieNameTypeItem (EnemyType.Husk1, "husk1");
-		ZombieNameTypeItem b5 = new ZombieNameTypeItem (EnemyType.Husk2, "husk2");
-		ZombieNameTypeItem b6 = new ZombieNameTypeItem (EnemyType.Husk3, "husk3");
-		ZombieNameTypeItem b7 = new ZombieNameTypeItem (EnemyType.HuskPrime, "huskprime");
-		ZombieNameTypeItem  b8 = new ZombieNameTypeItem (EnemyType.Locust, "locust");
-		ZombieNameTypeItem  b9 = new ZombieNameTypeItem (EnemyType.Thumper, "thumper");
-		ZombieNameTypeItem  b10 = new ZombieNameTypeItem (EnemyType.Wraith, "wraith");
-		ZombieNameTypeItem  b11 = new ZombieNameTypeItem (EnemyType.Meredith, "meredith");
-		ZombieNameTypeItem  b12 = new ZombieNameTypeItem (EnemyType.Acolyte, "acolyte");
-		Build (b1, b2, b3, b4, b5, b6, b7, b8, b9, b10, b11, b12);
+		ZombieNameTypeItem burster = new ZombieNameTypeItem (EnemyType.Burster, "burster");
+		ZombieNameTypeItem goliath = new ZombieNameTypeItem (EnemyType.Goliath, "goliath");
+		ZombieNameTypeItem hellion = new ZombieNameTypeItem (EnemyType.Hellion, "hellion");
+		ZombieNameTypeItem husk1 = new ZombieNameTypeItem (EnemyType.Husk1, "husk1");
+		ZombieNameTypeItem husk2 = new ZombieNameTypeItem (EnemyType.Husk2, "husk2");
+		ZombieNameTypeItem husk3 = new ZombieNameTypeItem (EnemyType.Husk3, "husk3");
+		ZombieNameTypeItem huskPrime = new ZombieNameTypeItem (EnemyType.HuskPrime, "huskprime");
+		ZombieNameTypeItem  locust = new ZombieNameTypeItem (EnemyType.Locust, "locust");
+		ZombieNameTypeItem  thumper = new ZombieNameTypeItem (EnemyType.Thumper, "thumper");
+		ZombieNameTypeItem  wraith = new ZombieNameTypeItem (EnemyType.Wraith, "wraith");
+		ZombieNameTypeItem  meredith = new ZombieNameTypeItem (EnemyType.Meredith, "meredith");
+		ZombieNameTypeItem  acolyte = new ZombieNameTypeItem (EnemyType.Acolyte, "acolyte");
+		Build (burster, goliath, hellion, husk1, husk2, husk3, huskPrime, locust, thumper, wraith, meredith, acolyte);
 	}
 
 	private void Build(params ZombieNameTypeItem[] list)

@@ -97,8 +97,7 @@ public class ReadyMenuController : UnityEngine.MonoBehaviour
 		LevelAglusType levelAglusType = StageDataManager.selectData.levelAglusType;
 		if (levelAglusType == LevelAglusType.LEVEL_MAIN_LINE || levelAglusType == LevelAglusType.LEVEL_BRANCH_LINE)
 		{
-			string text = StageDataManager.selectData.wordItem.missionIndex.Split('-')[0];
-			int.Parse(text);
+			int.Parse(StageDataManager.selectData.wordItem.missionIndex.Split('-')[0]);
 		}
 		Menu.ResetState();
 		AudioManager.INSTANCE.StopBG();

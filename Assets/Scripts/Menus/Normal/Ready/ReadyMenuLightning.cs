@@ -38,25 +38,25 @@ public class ReadyMenuLightning : UnityEngine.MonoBehaviour
 		}
 		UnityEngine.Mesh mesh = new UnityEngine.Mesh();
 		UnityEngine.Mesh sharedMesh = filter.sharedMesh;
-		UnityEngine.Vector3[] array = new UnityEngine.Vector3[sharedMesh.vertices.Length];
-		UnityEngine.Vector2[] array2 = new UnityEngine.Vector2[sharedMesh.uv.Length];
-		int[] array3 = new int[sharedMesh.triangles.Length];
+		UnityEngine.Vector3[] vertices = new UnityEngine.Vector3[sharedMesh.vertices.Length];
+		UnityEngine.Vector2[] uvs = new UnityEngine.Vector2[sharedMesh.uv.Length];
+		int[] triangles = new int[sharedMesh.triangles.Length];
 		originalColor = sharedMesh.colors;
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < vertices.Length; j++)
 		{
-			array[j] = sharedMesh.vertices[j];
+			vertices[j] = sharedMesh.vertices[j];
 		}
-		for (int k = 0; k < array2.Length; k++)
+		for (int k = 0; k < uvs.Length; k++)
 		{
-			array2[k] = sharedMesh.uv[k];
+			uvs[k] = sharedMesh.uv[k];
 		}
-		for (int l = 0; l < array3.Length; l++)
+		for (int l = 0; l < triangles.Length; l++)
 		{
-			array3[l] = sharedMesh.triangles[l];
+			triangles[l] = sharedMesh.triangles[l];
 		}
-		mesh.vertices = array;
-		mesh.uv = array2;
-		mesh.triangles = array3;
+		mesh.vertices = vertices;
+		mesh.uv = uvs;
+		mesh.triangles = triangles;
 		mesh.colors = originalColor;
 		filter.mesh = mesh;
 		ChangeUV(1, 0);
@@ -79,20 +79,20 @@ public class ReadyMenuLightning : UnityEngine.MonoBehaviour
 
 	private void ChangeUV(int x, int y)
 	{
-		float num = 1f / (1f * (float)width);
-		float num2 = -1f / (1f * (float)height);
-		int num3 = filter.sharedMesh.vertices.Length;
-		float num4 = (float)x * num;
-		float num5 = 1f + (float)y * num2;
-		for (int i = 0; i < num3; i++)
+		float uStep = 1f / (1f * width);
+		float vStep = -1f / (1f * height);
+		int vertexCount = filter.sharedMesh.vertices.Length;
+		float uStart = x * uStep;
+		float vStart = 1f + y * vStep;
+		for (int i = 0; i < vertexCount; i++)
 		{
 			if (isVertical)
 			{
-				needUV[i].Set(num4 + originalUv[i].y * num, num5 + originalUv[i].x * num2);
+				needUV[i].Set(uStart + originalUv[i].y * uStep, vStart + originalUv[i].x * vStep);
 			}
 			else
 			{
-				needUV[i].Set(num4 + originalUv[i].x * num, num5 + originalUv[i].y * num2);
+				needUV[i].Set(uStart + originalUv[i].x * uStep, vStart + originalUv[i].y * vStep);
 			}
 		}
 		filter.sharedMesh.uv = needUV;

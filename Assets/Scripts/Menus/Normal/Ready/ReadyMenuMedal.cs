@@ -34,13 +34,13 @@ public class ReadyMenuMedal : UnityEngine.MonoBehaviour
 		UnityEngine.Color color = (isEquiped ? equipedColor : unequipedColor);
 		spriteItem.color = color;
 		labelNum.color = color;
-		int num = Profile.additional_count[index];
-		labelNum.text = num.ToString();
-		if (index <= 2 && num > 0)
+		int count = Profile.additional_count[index];
+		labelNum.text = count.ToString();
+		if (index <= 2 && count > 0)
 		{
 			labelNum.text = "O";
 		}
-		if (num <= 0)
+		if (count <= 0)
 		{
 			labelNum.color = zeroColor;
 		}

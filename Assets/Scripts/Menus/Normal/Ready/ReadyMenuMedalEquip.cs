@@ -83,14 +83,14 @@ public class ReadyMenuMedalEquip : UnityEngine.MonoBehaviour
 
 	public void ItemClick()
 	{
-		int num = Profile.additional_equiped[boxIndex];
-		if (num < 0)
+		int additionIndex = Profile.additional_equiped[boxIndex];
+		if (additionIndex < 0)
 		{
 			UnityEngine.Debug.Log("Item Index smaller than 0");
 		}
 		else
 		{
-			SetAdditionUnequip(Menu.INSTANCE.readyMenu.medals.medals[num].itemPos);
+			SetAdditionUnequip(Menu.INSTANCE.readyMenu.medals.medals[additionIndex].itemPos);
 		}
 	}
 

@@ -21,7 +21,7 @@ public class ReadyMenuMedals : UnityEngine.MonoBehaviour
 
 	public void Show()
 	{
-		ShowInfoWithoutAnim("点击加成框装备，卸下或者购买加成");
+		ShowInfoWithoutAnim(infoText);
 	}
 
 	public void Refresh()
@@ -90,8 +90,7 @@ public class ReadyMenuMedals : UnityEngine.MonoBehaviour
 	public void MedalDown(ReadyMenuMedal medal)
 	{
 		int index = medal.index;
-		string text = Constants.ADDITION_NAME[index] + ": " + Constants.ADDITION_INTRO[index];
-		ShowInfo(text);
+		ShowInfo(Constants.ADDITION_NAME[index] + ": " + Constants.ADDITION_INTRO[index]);
 	}
 
 	private void CheckTweener()
@@ -109,40 +108,40 @@ public class ReadyMenuMedals : UnityEngine.MonoBehaviour
 	{
 		labelInfo.text = text;
 		CheckTweener();
-		TweenUIAlpha component = labelInfo.GetComponent<TweenUIAlpha>();
-		component.from = labelInfo.alpha;
-		component.to = 1f;
-		component.duration = 0.3f;
-		component.ResetFactor();
-		component.ResetStart();
-		component.Play();
-		component.callWhenFinished = string.Empty;
+		TweenUIAlpha alphaTweener = labelInfo.GetComponent<TweenUIAlpha>();
+		alphaTweener.from = labelInfo.alpha;
+		alphaTweener.to = 1f;
+		alphaTweener.duration = 0.3f;
+		alphaTweener.ResetFactor();
+		alphaTweener.ResetStart();
+		alphaTweener.Play();
+		alphaTweener.callWhenFinished = string.Empty;
 	}
 
 	private void ShowInfo(string text)
 	{
 		targetText = text;
 		CheckTweener();
-		TweenUIAlpha component = labelInfo.GetComponent<TweenUIAlpha>();
-		component.from = labelInfo.alpha;
-		component.to = 0f;
-		component.duration = 0.3f;
-		component.ResetFactor();
-		component.ResetStart();
-		component.Play();
-		component.callWhenFinished = "ShowInfoMiddle";
+		TweenUIAlpha alphaTweener = labelInfo.GetComponent<TweenUIAlpha>();
+		alphaTweener.from = labelInfo.alpha;
+		alphaTweener.to = 0f;
+		alphaTweener.duration = 0.3f;
+		alphaTweener.ResetFactor();
+		alphaTweener.ResetStart();
+		alphaTweener.Play();
+		alphaTweener.callWhenFinished = "ShowInfoMiddle";
 	}
 
 	public void ShowInfoMiddle()
 	{
 		labelInfo.text = targetText;
-		TweenUIAlpha component = labelInfo.GetComponent<TweenUIAlpha>();
-		component.from = labelInfo.alpha;
-		component.to = 1f;
-		component.duration = 0.3f;
-		component.ResetFactor();
-		component.ResetStart();
-		component.Play();
-		component.callWhenFinished = string.Empty;
+		TweenUIAlpha alphaTweener = labelInfo.GetComponent<TweenUIAlpha>();
+		alphaTweener.from = labelInfo.alpha;
+		alphaTweener.to = 1f;
+		alphaTweener.duration = 0.3f;
+		alphaTweener.ResetFactor();
+		alphaTweener.ResetStart();
+		alphaTweener.Play();
+		alphaTweener.callWhenFinished = string.Empty;
 	}
 }

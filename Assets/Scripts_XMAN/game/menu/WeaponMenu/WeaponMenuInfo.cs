@@ -95,7 +95,7 @@ public class WeaponMenuInfo : MonoBehaviour
 		
 		float dmg = Mathf.Pow(pro.dmg-10, 0.6f) / Mathf.Pow(1840f, 0.6f);
 		float acc = pro.acc / 50f;
-		float frate = 95f / (float)pro.fRate;
+		float frate = 95f / pro.fRate;
 		float reload = (3850f - pro.reloadTime) / 3000f;
 		float crit = pro.bingo / 900f;
 		
@@ -103,7 +103,7 @@ public class WeaponMenuInfo : MonoBehaviour
 		
 		float dmgBase = Mathf.Pow(basePro.dmg-10, 0.6f) / Mathf.Pow(1840f, 0.6f);
 		float accBase = basePro.acc / 50f;
-		float frateBase = 95f / (float)basePro.fRate;
+		float frateBase = 95f / basePro.fRate;
 		
 		float reloadBase = (3850f - basePro.reloadTime) / 3000f;
 		
@@ -282,20 +282,20 @@ public class WeaponMenuInfo : MonoBehaviour
 		
 		if (level > 0)
 		{
-			int gun = gunIndex;
-			string color = string.Empty;
-			if (gun < 7)
+			int partnerGun = gunIndex;
+			string partnerSeries = string.Empty;
+			if (partnerGun < 7)
 			{
-				gun = gun + 7;
-				color = "talos  ";
+				partnerGun = partnerGun + 7;
+				partnerSeries = "talos  ";
 			}
 			else
 			{
-				gun = gun - 7;
-				color = "evo  ";
+				partnerGun = partnerGun - 7;
+				partnerSeries = "evo  ";
 			}
 			
-			gunAddLabel.text = "equip  with  " + color + Constants.WEAPON_NAMES[gun].ToLower() + "  +" + ((float)BaseGameData.INSTANCE().weapon.weapons[gunIndex].luckDmgAdd) + "%  damage";
+			gunAddLabel.text = "equip  with  " + partnerSeries + Constants.WEAPON_NAMES[partnerGun].ToLower() + "  +" + BaseGameData.INSTANCE().weapon.weapons[gunIndex].luckDmgAdd + "%  damage";
 		}
 		else
 		{

@@ -126,13 +126,13 @@ public class WeaponMenuItem : MonoBehaviour
 	
 	private string getLevelString(int level)
 	{
-		string text = string.Empty;
+		string levelText = string.Empty;
 		
 		while (level-- > 0)
 		{
-			text += "s";
+			levelText += "s";
 		}
 		
-		return text;
+		return levelText;
 	}
 }

@@ -37,15 +37,15 @@ namespace Lantevan.BannerAd
 		
 		public static string videoWeight;
 		
-		static char[] separator1 = new char[]{
+		static char[] lineSeparator = new char[]{
 		'\n'
 		};
 		
-		static char[] separator2 = new char[] {
+		static char[] fieldSeparator = new char[] {
 			';'
 		};
 		
-		static char[] separator3 = new char[] {
+		static char[] keyValueSeparator = new char[] {
 			':'
 		};
     
@@ -77,19 +77,19 @@ namespace Lantevan.BannerAd
 			else{
 				try{
 					string settings = www.text;
-					string [] lines = settings.Split( separator1,System.StringSplitOptions.RemoveEmptyEntries ); 
+					string [] lines = settings.Split( lineSeparator,System.StringSplitOptions.RemoveEmptyEntries ); 
 					//line1 : Status
 					ParseLine1( lines[0]);
-					_admobID = lines[2].Split( separator3,System.StringSplitOptions.RemoveEmptyEntries )[1].Trim (); 
+					_admobID = lines[2].Split( keyValueSeparator,System.StringSplitOptions.RemoveEmptyEntries )[1].Trim (); 
 					//line4 : dist of offerwall
-					_offerwallTapjoyPer = float.Parse( lines[3].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[0], CultureInfo.InvariantCulture );
-					_offerwallSPonsorPer = float.Parse( lines[3].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[1], CultureInfo.InvariantCulture );
+					_offerwallTapjoyPer = float.Parse( lines[3].Split( fieldSeparator,System.StringSplitOptions.RemoveEmptyEntries )[0], CultureInfo.InvariantCulture );
+					_offerwallSPonsorPer = float.Parse( lines[3].Split( fieldSeparator,System.StringSplitOptions.RemoveEmptyEntries )[1], CultureInfo.InvariantCulture );
 					//line5 : custom_payload
 					_customPayload = lines[4].Trim();
 					//line6 : dist of feture ad
-					_featureAdPer = float.Parse( lines[5].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[0], CultureInfo.InvariantCulture );
-					_chartboostPer = float.Parse( lines[5].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[1], CultureInfo.InvariantCulture );
-					_applovinPer = float.Parse( lines[5].Split( separator2,System.StringSplitOptions.RemoveEmptyEntries )[2], CultureInfo.InvariantCulture );
+					_featureAdPer = float.Parse( lines[5].Split( fieldSeparator,System.StringSplitOptions.RemoveEmptyEntries )[0], CultureInfo.InvariantCulture );
+					_chartboostPer = float.Parse( lines[5].Split( fieldSeparator,System.StringSplitOptions.RemoveEmptyEntries )[1], CultureInfo.InvariantCulture );
+					_applovinPer = float.Parse( lines[5].Split( fieldSeparator,System.StringSplitOptions.RemoveEmptyEntries )[2], CultureInfo.InvariantCulture );
 					//line8 : weight of video
 					videoWeight = lines[7];
 				}
@@ -105,7 +105,7 @@ namespace Lantevan.BannerAd
 		
 		private static void ParseLine1(string line1)
 		{
-			string[] items = line1.Split( separator2,System.StringSplitOptions.RemoveEmptyEntries );
+			string[] items = line1.Split( fieldSeparator,System.StringSplitOptions.RemoveEmptyEntries );
 			if( items.Length > 0 ) {
 				_isEnableAD = items[0].Trim () == "1";
 			}

@@ -52,7 +52,7 @@ public static class FTGameAdLoader
 		if (timeout > 0) {
 			FTTransportRunner.RunCoroutine(RoutineMarkDoneDelay(timeout));
 		}
-		BannerAdRemote br = null;
+		BannerAdRemote remote = null;
 		try {
 			string packageName = FTBannerPlatformUtil.packageName;
 			string country = FTBannerPlatformUtil.country;
@@ -61,12 +61,12 @@ public static class FTGameAdLoader
 			os = AndroidSystem.osVersion;
 			string deviceId =string.Empty;
 			string gid = string.Empty;
-			br = BannerAdRemote.Create (packageName, country, language, gid,deviceId, os);
+			remote = BannerAdRemote.Create (packageName, country, language, gid,deviceId, os);
 		}  catch (System.Exception ex) {
 			Debug.LogException (ex);
 			return null;
 		}
-		return StartLoad (br);
+		return StartLoad (remote);
 	}
 
     public static bool isDone
@@ -107,14 +107,14 @@ public static class FTGameAdLoader
 	// 过滤已经安装的游戏，返回除去过滤部分的剩余列表
 	private static List<GameAdBanner> FilterGameAdListIfInstalled(List<GameAdBanner> adsListFromServer)
 	{
-		List<GameAdBanner> unistalledList = new List<GameAdBanner>();
+		List<GameAdBanner> uninstalledList = new List<GameAdBanner>();
 		foreach(GameAdBanner ad in adsListFromServer)
 		{
 			if( !FTBannerPlatformUtil.isInstalled( ad.packageName ) ) {
-				unistalledList.Add(ad);
+				uninstalledList.Add(ad);
 			}
 		}
-		return unistalledList;
+		return uninstalledList;
 	}
 	
 	private static IEnumerator RoutineLoadBannerAd(List<GameAdBanner> uninstalledList)
@@ -166,25 +166,25 @@ public static class FTGameAdLoader
 			}
 			else
 			{
-				WWW www1 = new WWW( isBannerBar?bannerLink:iconLink );
-				while(!www1.isDone)
+				WWW www = new WWW( isBannerBar?bannerLink:iconLink );
+				while(!www.isDone)
 					yield return null;
 				
-				if(www1.error!=null) {
-					Debug.LogError( www1.error );
+				if(www.error!=null) {
+					Debug.LogError( www.error );
 				}
 				else 
 				{
-	                FTBannerAdSource.AddBannerAds(new BannerAdSource(www1.texture,
+	                FTBannerAdSource.AddBannerAds(new BannerAdSource(www.texture,
 	                                                                ad.marketLink,
 	                                                                ad.httpLink,
 	                                                                ad.packageName,
 	                                                                ad.desc,
 	                                                                ad.gameName,
 	                                                                isBannerBar));
-					System.IO.File.WriteAllBytes(GameAdCache.CACHE_ICON_ROOT + fileName,www1.bytes);
+					System.IO.File.WriteAllBytes(GameAdCache.CACHE_ICON_ROOT + fileName,www.bytes);
 				}
-				www1.Dispose();
+				www.Dispose();
 			}
             // next one
             currentAdCount ++;

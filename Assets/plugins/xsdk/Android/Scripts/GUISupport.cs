@@ -78,13 +78,13 @@ namespace Lantevan.BannerAd
 
             if (Input.GetMouseButton(0)) // 0 ~ left
             {
-                float multiX = Input.mousePosition.x;
-                float multiY = Screen.height - Input.mousePosition.y;
-                Vector3 temp = GUI.matrix.inverse.MultiplyPoint(new Vector3(multiX, multiY, 1));
-                multiX = temp.x;
-                multiY = temp.y;
+                float mouseX = Input.mousePosition.x;
+                float mouseY = Screen.height - Input.mousePosition.y;
+                Vector3 temp = GUI.matrix.inverse.MultiplyPoint(new Vector3(mouseX, mouseY, 1));
+                mouseX = temp.x;
+                mouseY = temp.y;
 
-                if (multiX > x && multiX < x + normal.width && multiY > y && multiY < y + normal.height)
+                if (mouseX > x && mouseX < x + normal.width && mouseY > y && mouseY < y + normal.height)
                 {
                     if (_pressed == false && Input.GetMouseButtonDown(0))
                     {
@@ -120,13 +120,13 @@ namespace Lantevan.BannerAd
 
             if (Input.GetMouseButton(0)) // 0 ~ left
             {
-                float multiX = Input.mousePosition.x;
-                float multiY = Screen.height - Input.mousePosition.y;
-                Vector3 temp = GUI.matrix.inverse.MultiplyPoint(new Vector3(multiX, multiY, 1));
-                multiX = temp.x;
-                multiY = temp.y;
+                float mouseX = Input.mousePosition.x;
+                float mouseY = Screen.height - Input.mousePosition.y;
+                Vector3 temp = GUI.matrix.inverse.MultiplyPoint(new Vector3(mouseX, mouseY, 1));
+                mouseX = temp.x;
+                mouseY = temp.y;
 
-                if (multiX > x && multiX < x + w && multiY > y && multiY < y + h)
+                if (mouseX > x && mouseX < x + w && mouseY > y && mouseY < y + h)
                 {
                     if (_pressed == false && Input.GetMouseButtonDown(0))
                     {
